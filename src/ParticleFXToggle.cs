@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class ParticleFXToggle : MonoBehaviour {
+	
+	void OnEnable()
+	{
+		if(GameManager.instance != null)
+		{
+			// With effects off, only children named in particleFXGO stay active. Each child is
+			// checked against every name in turn, so with several names the last comparison
+			// decides.
+			if(!GameManager.instance.particleFX)	
+			{
+				Transform[] particles = GetComponentsInChildren<Transform>();
+				
+				// Grab all objects including parent and find compensation gameobjects
+				foreach (Transform pFX in particles)
+				{
+					foreach(string particle in GameManager.instance.particleFXGO)
+					{
+						if(pFX.gameObject.name != particle)
+						{
+							pFX.gameObject.SetActive(false);
+						}
+						else
+						{
+							pFX.gameObject.SetActive(true);
+						}
+					}
+				}
+			}
+			else
+			{
+				// With effects on, every child is re-enabled.
+				Transform[] particles = GetComponentsInChildren<Transform>();
+				
+				foreach (Transform pFX in particles)
+				{
+					if(!pFX.gameObject.activeSelf)
+					{
+						pFX.gameObject.SetActive(true);
+					}
+				}
+			}
+		}
+	}
+}
