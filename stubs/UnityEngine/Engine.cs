@@ -63,11 +63,11 @@ namespace UnityEngine
 			Random.source = new System.Random(seed);
 		}
 
-		public static List<T> FindAll<T>() where T : Component
+		public static List<T> FindAll<T>(bool includeInactive = false) where T : Component
 		{
 			List<T> found = new List<T>();
 			foreach (Component c in components) {
-				if (c is T t && !c.IsDead && c.gameObject.activeInHierarchy) found.Add(t);
+				if (c is T t && !c.IsDead && (includeInactive || c.gameObject.activeInHierarchy)) found.Add(t);
 			}
 			return found;
 		}

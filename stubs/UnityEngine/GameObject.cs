@@ -43,7 +43,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		internal Component AddComponent(Type type)
+		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true)) {
 				if (GetComponent(r.type) == null) AddComponent(r.type);
@@ -55,7 +55,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal Component GetComponent(Type type)
+		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components) {
 				if (!c.destroyed && type.IsInstanceOfType(c)) return c;
@@ -65,20 +65,22 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 
-		public T[] GetComponentsInChildren<T>() where T : Component
+		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
 			List<T> found = new List<T>();
-			Collect(found);
+			Collect(found, includeInactive);
 			return found.ToArray();
 		}
 
-		internal void Collect<T>(List<T> found) where T : Component
+		void Collect<T>(List<T> found, bool includeInactive) where T : Component
 		{
-			if (!activeInHierarchy) return;
+			if (!includeInactive && !activeInHierarchy) return;
 			foreach (Component c in components) {
 				if (c is T t && !c.destroyed) found.Add(t);
 			}
-			foreach (Transform child in transform.children) child.gameObject.Collect(found);
+			foreach (Transform child in transform.children) child.gameObject.Collect(found, includeInactive);
 		}
 
 		public Animation animation { get { return GetComponent<Animation>(); } }
