@@ -1,0 +1,5 @@
+// Stands in for NGUI's UIFont: a font asset, loaded blank from Resources.
+using UnityEngine;
+
+public class UIFont : Object {
+}

@@ -1,0 +1,2 @@
+// Stands in for the publisher SDK's ad positions.
+public enum AD_POS { BAN_BOTTOM, DEFAULT }
