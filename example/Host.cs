@@ -13,14 +13,14 @@ public static class Host
 	static int requestsShown, urlsShown, errorsShown;
 
 	/// <summary>A fresh engine with the scenes registered and the first scene loaded.</summary>
-	public static void Start(bool viewer = false, string prefsFile = null, int seed = 0)
+	public static void Start(bool viewer = false, string prefsFile = null, int seed = 0, int scene = 0)
 	{
 		Engine.Reset(seed);
 		HualeFacade.requests.Clear();
 		requestsShown = urlsShown = errorsShown = 0;
 		if (prefsFile != null) PlayerPrefs.Open(prefsFile);
 		Scene.Register(viewer);
-		Engine.LoadLevel(0);
+		Engine.LoadLevel(scene);
 		Engine.Step();
 	}
 

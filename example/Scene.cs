@@ -31,7 +31,6 @@ public static partial class Scene
 		{ "Iap_Manager.purchaseLabels", 11 },
 		{ "IntroManager.panels", 2 },
 		{ "Nimus_Particles.particleFX", 14 },
-		{ "Player_Particles.particleFX", 14 },
 		{ "Player_RageManager.armorMaterial", 6 },
 		{ "Player_RageManager.hairMaterial", 6 },
 		{ "RageManager.armorGod", 6 },
