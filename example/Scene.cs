@@ -81,6 +81,7 @@ public static partial class Scene
 	/// <summary>Fields that the scene leaves empty on purpose.</summary>
 	static readonly HashSet<string> unset = new HashSet<string> {
 		"PiecePrefab.NextPath", "PiecePrefab.NextPathRight",
+		"Button_SubMenu.coins", "Button_SubMenu.gems", "Button_SubMenu.characterSelectLabel", "Button_SubMenu.storeBackButton",
 	};
 
 	/// <summary>Registers the game's scenes (0 the intro, 1 the game), or the cutscene viewer's.</summary>
@@ -148,7 +149,7 @@ public static partial class Scene
 			Component c = todo[i];
 			if (!(c is MonoBehaviour) || c.GetType().Assembly == typeof(GameObject).Assembly) continue;
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
-				if (f.IsNotSerialized || f.IsInitOnly) continue;
+				if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
 				string key = f.DeclaringType.Name + "." + f.Name;
 				if (unset.Contains(key) || !IsEmpty(f.GetValue(c))) continue;
 				Type t = f.FieldType;
@@ -160,7 +161,7 @@ public static partial class Scene
 					f.SetValue(c, a);
 				} else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
 				else if (Placeable(t)) f.SetValue(c, Placeholder(t, f.Name, c.gameObject, todo));
-				else if (t.IsClass && t.GetConstructor(Type.EmptyTypes) != null && (t.IsSerializable || typeof(IList).IsAssignableFrom(t))) f.SetValue(c, Activator.CreateInstance(t));
+				else if (t.IsClass && t.GetConstructor(Type.EmptyTypes) != null && (t.IsDefined(typeof(SerializableAttribute)) || typeof(IList).IsAssignableFrom(t))) f.SetValue(c, Activator.CreateInstance(t));
 			}
 		}
 	}

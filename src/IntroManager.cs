@@ -45,6 +45,12 @@ public class IntroManager : MonoBehaviour {
 
 	}
 	
+	// With a language already saved the story starts at once; otherwise CloseLanguage starts it.
+	void	Start () {
+		if (PlayerPrefs.HasKey("Language"))
+			StartCoroutine(BeginCutscene());
+	}
+	
 	IEnumerator SetLanguage () {
 		
 		yield return new WaitForSeconds (1f);
@@ -90,6 +96,8 @@ public class IntroManager : MonoBehaviour {
 		}
 		
 		panels[0].SetActive (false);
+		
+		StartCoroutine(BeginCutscene());
 
 	}
 	

@@ -93,7 +93,11 @@ namespace UnityEngine
 
 		// ---- scenes ----
 
-		internal static void RequestLevel(int index) { pendingLevel = index; }
+		internal static void RequestLevel(int index)
+		{
+			if (scenes.ContainsKey(index)) pendingLevel = index;
+			else Error("Level '" + index + "' couldn't be loaded because it has not been added to the build settings");
+		}
 
 		/// <summary>Loads a scene at once: the old scene's objects go (DontDestroyOnLoad ones stay), the builder runs, then Awake and OnEnable.</summary>
 		public static void LoadLevel(int index)
