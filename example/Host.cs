@@ -12,14 +12,15 @@ public static class Host
 {
 	static int requestsShown, urlsShown, errorsShown;
 
-	/// <summary>A fresh engine with the scenes registered and the first scene loaded.</summary>
-	public static void Start(bool viewer = false, string prefsFile = null, int seed = 0, int scene = 0)
+	/// <summary>A fresh engine with the scenes registered and the first scene loaded; setup runs before the load (tests save their PlayerPrefs there).</summary>
+	public static void Start(bool viewer = false, string prefsFile = null, int seed = 0, int scene = 0, Action setup = null)
 	{
 		Engine.Reset(seed);
 		HualeFacade.requests.Clear();
 		requestsShown = urlsShown = errorsShown = 0;
 		if (prefsFile != null) PlayerPrefs.Open(prefsFile);
 		Scene.Register(viewer);
+		if (setup != null) setup();
 		Engine.LoadLevel(scene);
 		Engine.Step();
 	}
@@ -33,8 +34,10 @@ public static class Host
 		StringBuilder output = new StringBuilder();
 		switch (words[0]) {
 			case "click":
-				GameObject target = GameObject.Find(arg);
+				GameObject target = Find(arg);
 				if (target == null) return "no active object named " + arg + "\n";
+				// NGUI only reaches a widget through its collider.
+				if (target.collider != null && !target.collider.enabled) return arg + " can't be clicked now\n";
 				Engine.Click(target);
 				Engine.Step();
 				break;
@@ -84,6 +87,18 @@ public static class Host
 		for (; urlsShown < Engine.OpenedURLs.Count; urlsShown++) output.AppendLine("[open url] " + Engine.OpenedURLs[urlsShown]);
 		for (; errorsShown < Engine.Errors.Count; errorsShown++) output.AppendLine("[error] " + Engine.Errors[errorsShown]);
 		return output.ToString();
+	}
+
+	/// <summary>An active object by name, or by "Parent/Name" where several share the name.</summary>
+	static GameObject Find(string path)
+	{
+		int slash = path.LastIndexOf('/');
+		if (slash < 0) return GameObject.Find(path);
+		string parent = path.Substring(0, slash), name = path.Substring(slash + 1);
+		foreach (Transform t in Engine.FindAll<Transform>()) {
+			if (t.name == name && t.parent != null && t.parent.name == parent) return t.gameObject;
+		}
+		return null;
 	}
 
 	static float Number(string s)

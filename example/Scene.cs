@@ -80,7 +80,7 @@ public static partial class Scene
 
 	/// <summary>Fields that the scene leaves empty on purpose.</summary>
 	static readonly HashSet<string> unset = new HashSet<string> {
-		"PiecePrefab.NextPath", "PiecePrefab.NextPathRight",
+		"PiecePrefab.NextPath", "PiecePrefab.NextPathRight", "NimusReset.parentGO",
 		"Button_SubMenu.coins", "Button_SubMenu.gems", "Button_SubMenu.characterSelectLabel", "Button_SubMenu.storeBackButton",
 	};
 

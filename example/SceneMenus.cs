@@ -304,10 +304,18 @@ public static partial class Scene
 		ui.playerArmorS = new GameObject[3];
 		ui.playerArmorL = new GameObject[3];
 		GameObject[][] held = new GameObject[6][];
+		// Each model's armor and hair meshes, which the rage and revive colours change; armor 1 and 2 carry the hair as a second material.
+		Player_RageManager meshes = hero.GetComponent<Player_RageManager>();
+		meshes.armorMaterial = new GameObject[6];
+		meshes.hairMaterial = new GameObject[6];
 		for (int i = 0; i < 6; i++) {
 			GameObject model = Make<Animation>((i < 3 ? "Sting" : "Lioness") + (i % 3 + 1), hero).gameObject;
 			(i < 3 ? ui.playerArmorS : ui.playerArmorL)[i % 3] = model;
 			held[i] = Objects<MeleeWeaponTrail>("Weapon", model, i < 3 ? 6 : 12);
+			Renderer mesh = Make<Renderer>("Armor", model);
+			if (i == 1 || i == 2) mesh.materials = new[] { new Material(), new Material() };
+			meshes.armorMaterial[i] = mesh.gameObject;
+			meshes.hairMaterial[i] = Make<Renderer>("Hair", model).gameObject;
 		}
 		ui.playerWeapons_S1 = held[0];
 		ui.playerWeapons_S2 = held[1];

@@ -43,8 +43,19 @@ public static partial class Scene
 		nimus.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
 		nimus.AddComponent<Nimus_Controller>();
 		nimus.AddComponent<Nimus_Particles>();
-		nimus.AddComponent<NimusReset>().parentGO = null;
+		nimus.AddComponent<NimusReset>();
 		Make<Nimus_Animation>("NimusModel", nimus).gameObject.AddComponent<Animation>();
+
+		// The boss of level 5, whom NimusBattleManager fights.
+		GameObject boss = Make("NimusBoss").At(0, 2, -100);
+		boss.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
+		boss.AddComponent<Nimus_Controller>();
+		boss.AddComponent<Nimus_Particles>();
+		boss.AddComponent<NimusReset>();
+		Make<Nimus_Animation>("NimusModel", boss).gameObject.AddComponent<Animation>();
+		NimusBattleManager battle = GameObject.Find("NimusBattleManager").GetComponent<NimusBattleManager>();
+		battle.nimus = boss.transform;
+		battle.animatedNimus = boss.transform.GetChild(0).GetComponent<Animation>();
 
 		Paths(new Dictionary<string, Vector3[]> {
 			{ "CameraIntro", new[] { new Vector3(0, 30, -300), new Vector3(40, 20, -200), new Vector3(0, 7.634f, -60.77f) } },
@@ -84,7 +95,7 @@ public static partial class Scene
 			if (level == 0) {
 				for (int i = 1; i <= 8; i++) l.Sections.Add(Piece("Part0" + i, holder, TriggerState.none));
 			} else {
-				for (int i = 0; i < 12; i++) l.Sections.Add(Piece(names[level] + "_" + i, holder, i % 4 == 3 ? TriggerState.turnLeft : i % 4 == 2 ? TriggerState.turnRight : TriggerState.none));
+				for (int i = 0; i < 12; i++) l.Sections.Add(Piece(names[level] + "_" + i, holder, i == 10 ? TriggerState.turnLeft : i == 11 ? TriggerState.turnRight : TriggerState.none));
 				l.Sections.Add(Piece(names[level] + "_Fork", holder, TriggerState.turnLeftOrRight));
 			}
 			PiecePrefab end = level == 0 ? l.Sections[l.Sections.Count - 1] : Piece(names[level] + "_End", holder, TriggerState.none);
@@ -95,8 +106,9 @@ public static partial class Scene
 	}
 
 	/// <summary>
-	/// One inactive piece 60 long: a straight run, a corner (turnLeft or turnRight) that leaves
-	/// 90 degrees to that side after 30, or a fork (turnLeftOrRight) that leaves left or right.
+	/// One inactive piece: a straight run 60 long, or a corner (turnLeft or turnRight) or fork
+	/// (turnLeftOrRight) that runs 60 straight, then leaves 90 degrees to the side (either side at
+	/// a fork). Straight on from a corner or fork is a cliff.
 	/// </summary>
 	static PiecePrefab Piece(string name, GameObject holder, TriggerState type)
 	{
@@ -104,31 +116,30 @@ public static partial class Scene
 		PiecePrefab piece = go.AddComponent<PiecePrefab>();
 		piece.type = type;
 		piece.StartNode = Make("StartNode", go);
-		float side = type == TriggerState.turnRight ? 1 : -1;
-		Box(Make("Floor", go).At(0, -0.5f, 18), 12, 1, 36, false);
+		piece.PathCurved.AddRange(new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 20), new Vector3(0, 0, 40), new Vector3(0, 0, 60) });
 		if (type == TriggerState.none) {
-			Box(Make("Floor", go).At(0, -0.5f, 48), 12, 1, 24, false);
+			Box(Make("Floor", go).At(0, -0.5f, 30), 12, 1, 60, false);
 			piece.EndNode = Make("EndNode", go).At(0, 0, 60);
-			piece.PathCurved.AddRange(new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 20), new Vector3(0, 0, 40), new Vector3(0, 0, 60) });
 			Box(Make("DeactivateTrigger", go).At(0, 1, 56), 12, 6, 2, true).gameObject.AddComponent<DeactivateTrigger>().nimus = nimus;
 		} else {
-			// The straight way ends in a cliff: without the swipe the hero runs off the edge.
-			float exit = type == TriggerState.turnLeftOrRight ? 6 : 30;
-			Box(Make("Floor", go).At(side * 18, -0.5f, 30), 24, 1, 12, false);
-			if (type == TriggerState.turnLeftOrRight) Box(Make("Floor", go).At(18, -0.5f, 30), 24, 1, 12, false);
+			bool fork = type == TriggerState.turnLeftOrRight;
+			float side = type == TriggerState.turnRight ? 1 : -1, exit = fork ? 6 : 30;
+			Box(Make("Floor", go).At(0, -0.5f, 33), 12, 1, 66, false);
+			Box(Make("Floor", go).At(side * 18, -0.5f, 60), 24, 1, 12, false);
+			if (fork) Box(Make("Floor", go).At(18, -0.5f, 60), 24, 1, 12, false);
 			piece.rotationoffest = side * 90;
-			piece.EndNode = Make("EndNode", go).At(side * exit, 0, 30);
-			piece.PathCurved.AddRange(new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 15), new Vector3(0, 0, 30), new Vector3(side * exit, 0, 30) });
-			if (type == TriggerState.turnLeftOrRight) piece.EndRightNode = Make("EndRightNode", go).At(exit, 0, 30);
-			GameObject turn = Make("90DegreeTurn", go, "90DegreeTurn").At(0, 1, 28);
+			piece.EndNode = Make("EndNode", go).At(side * exit, 0, 60);
+			piece.PathCurved.Add(new Vector3(side * exit, 0, 60));
+			if (fork) piece.EndRightNode = Make("EndRightNode", go).At(exit, 0, 60);
+			GameObject turn = Make("90DegreeTurn", go, "90DegreeTurn").At(0, 1, 58);
 			Box(turn, 12, 6, 20, true);
 			turn.AddComponent<Turn90Degrees>().tState = type;
-			GameObject cliff = Make("Cliff", go, "DeathObstacle").At(0, 1, 40);
+			GameObject cliff = Make("Cliff", go, "DeathObstacle").At(0, 1, 70);
 			cliff.layer = 10;
 			Box(cliff, 12, 6, 4, true);
 			cliff.AddComponent<DeathObstacle>().dot = DeathObstacleType.Cliff;
-			GameObject recycle = type == TriggerState.turnLeftOrRight ? Make("DeactivateTrigger", go).At(0, 1, 31) : Make("DeactivateTrigger", go).At(side * 26, 1, 30);
-			Box(recycle, type == TriggerState.turnLeftOrRight ? 12 : 2, 6, type == TriggerState.turnLeftOrRight ? 3 : 12, true);
+			GameObject recycle = Make("DeactivateTrigger", go).At(fork ? 0 : side * 26, 1, fork ? 61 : 60);
+			Box(recycle, fork ? 12 : 2, 6, fork ? 3 : 12, true);
 			recycle.AddComponent<DeactivateTrigger>().nimus = nimus;
 		}
 		piece.reviveLookAt = Make("ReviveLookAt", go).At(0, 0, 10).transform;

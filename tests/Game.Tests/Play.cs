@@ -1,0 +1,35 @@
+using System;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Drives the host as the player does: a fresh start, then typed commands.</summary>
+static class Play
+{
+	/// <summary>Starts the host at the scene with these PlayerPrefs saved beforehand.</summary>
+	public static void Start(int scene = 0, params (string key, object value)[] prefs)
+	{
+		Host.Start(false, null, 0, scene, () => {
+			foreach ((string key, object value) in prefs) {
+				if (value is int i) PlayerPrefs.SetInt(key, i);
+				else if (value is float f) PlayerPrefs.SetFloat(key, f);
+				else PlayerPrefs.SetString(key, (string)value);
+			}
+		});
+	}
+
+	/// <summary>Runs the commands and returns what they printed; a script error fails the test.</summary>
+	public static string Do(params string[] commands)
+	{
+		StringBuilder output = new StringBuilder();
+		foreach (string command in commands) output.Append(Host.Execute(command));
+		Assert.Empty(Engine.Errors);
+		return output.ToString();
+	}
+
+	/// <summary>The first launch's new game in scene 1: after the fly-by, the hero is chosen and walks to the menu.</summary>
+	public static void NewHero(string hero)
+	{
+		Do("wait 16", "click Button_NewGame", "wait 2.1", "click Button_" + hero, "click Button_YesCharacter", "wait 8");
+	}
+}
