@@ -68,6 +68,15 @@ public static partial class Scene
 		Track(pool);
 	}
 
+	// What the pieces carry beyond their floor, nodes and turns; each part of the game adds its own,
+	// in its own file: obstacles and jump triggers, pickups, enemies, the tutorial's steps, and the
+	// boss levels with Nimus.
+	static partial void Obstacles(PiecePrefab piece, int level);
+	static partial void Pickups(PiecePrefab piece, int level);
+	static partial void Enemies(PiecePrefab piece, int level);
+	static partial void Tutorial(LevelPool tutorial);
+	static partial void Bosses(TrackPool pool);
+
 	static void Paths(Dictionary<string, Vector3[]> paths)
 	{
 		foreach (KeyValuePair<string, Vector3[]> p in paths) {
@@ -102,7 +111,15 @@ public static partial class Scene
 			if (level != 0) l.Sections.Add(end);
 			GameObject levelSwitch = Make(level == 0 ? "LevelSwitch_Tutorial" : "LevelSwitch", end.gameObject, "LevelSwitch").At(0, 1, 58);
 			Box(levelSwitch, 12, 6, 2, true);
+			foreach (PiecePrefab piece in l.Sections) {
+				if (level == 0 || piece.type != TriggerState.none || piece == l.Sections[0] || piece == end) continue;
+				Obstacles(piece, level);
+				Pickups(piece, level);
+				Enemies(piece, level);
+			}
 		}
+		Tutorial(pool.Levels[0]);
+		Bosses(pool);
 	}
 
 	/// <summary>
