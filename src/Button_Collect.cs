@@ -310,6 +310,7 @@ public class Button_Collect : MonoBehaviour {
 		
 		mainGem.text = g.ToString();
 		PlayerPrefs.SetInt("GemTotal", g);
+		CoinManager.instance.gemCount = g;
 		AudioSound.instance.audio.PlayOneShot(AudioSound.instance.coinsMenu);
 		
 		visibleLabel.transform.localScale = startScale;

@@ -2048,6 +2048,31 @@ public class Button_SubMenu : MonoBehaviour {
 				UIManager.instance.EnableStoreUI();
 				break;
 			
+				//Ability icons: an owned one asks to be equipped, the others open the store
+				case "Button_Protection":
+				case "Button_FrenziedBlade":
+				case "Button_KingOfThieves":
+				case "Button_SwiftRunner":
+				case "Button_FavorOfGods":
+				case "Button_Faedora":
+				string chosenAbility = gameObject.name.Substring(7);
+				if(chosenAbility == "Protection" || PlayerPrefs.HasKey(chosenAbility))
+				{
+					UIManager.instance.newAbility = chosenAbility;
+					UIManager.instance.abilitySetLabel.text = chosenAbility;
+					UIManager.instance.abilityCam.depth = 0;
+					foreach(Collider buttonColliders in UIManager.instance.abilityButtonColliders)
+					{
+						buttonColliders.enabled = false;
+					}
+					UIManager.instance.abilitySetPanel.SetActive(true);
+				}
+				else
+				{
+					UIManager.instance.EnableStoreUI();
+				}
+				break;
+			
 				//No' abilities
 				case "Button_NoAbility":
 				// Declining leaves the current ability and restores the ability screen's camera

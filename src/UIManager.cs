@@ -1408,7 +1408,7 @@ public class UIManager : MonoBehaviour
 			if(go.name == "UI_Weapons")
 				go.SetActive(true);	
 			if(PlayerPrefs.GetInt("CurrentWeapon_" + GameManager.instance.activePlayer) == weaponCount &&
-				PlayerPrefs.HasKey("Weapon_" + GameManager.instance.activePlayer + weaponCount))
+				PlayerPrefs.HasKey("Weapon" + weaponCount + "_" + GameManager.instance.activePlayer))
 				weaponLabelLevel.GetComponent<UILabel>().text = "Equipped";
 		}
 	}
@@ -1917,7 +1917,7 @@ public class UIManager : MonoBehaviour
 	public void Stats()
 	{
 		if(PlayerPrefs.HasKey("Score"))
-			statLabels[0].GetComponent<UILabel>().text = Localization.instance.Get("stat2") + " " + PlayerPrefs.GetFloat("Score");
+			statLabels[0].GetComponent<UILabel>().text = Localization.instance.Get("stat2") + " " + PlayerPrefs.GetInt("Score");
 		else
 			statLabels[0].GetComponent<UILabel>().text = Localization.instance.Get("stat2") + " 0";
 		statLabels[1].GetComponent<UILabel>().text = Localization.instance.Get("stat3") + " " + StatsManager.instance.mostCoins;
@@ -2348,6 +2348,7 @@ public class UIManager : MonoBehaviour
 		levelUpAssets[1].GetComponent<UILabel>().color = Color.white;
 		levelUpAssets[1].transform.localScale = startScale;
 		PlayerPrefs.SetInt("CoinTotal", coin);
+		CoinManager.instance.coinTotal = coin;
         if (PluginsManager.instance != null)
         {
             PluginsManager.instance.DisableBannerAds();
@@ -2402,6 +2403,7 @@ public class UIManager : MonoBehaviour
 		levelUpAssets[1].GetComponent<UILabel>().color = Color.white;
 		levelUpAssets[1].transform.localScale = startScale;
 		PlayerPrefs.SetInt("GemTotal", gem);
+		CoinManager.instance.gemCount = gem;
         if (PluginsManager.instance != null)
         {
             PluginsManager.instance.DisableBannerAds();
