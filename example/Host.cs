@@ -17,6 +17,8 @@ public static class Host
 	{
 		Engine.Reset(seed);
 		HualeFacade.requests.Clear();
+		FacadeListener.Reset();
+		Gesture.Reset();
 		requestsShown = urlsShown = errorsShown = 0;
 		if (prefsFile != null) PlayerPrefs.Open(prefsFile);
 		Scene.Register(viewer);

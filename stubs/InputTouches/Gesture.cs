@@ -12,6 +12,12 @@ public class Gesture {
 		if (onSwipeE != null) onSwipeE(new SwipeInfo { angle = angle });
 	}
 
+	//A new start of the host: the last game's listeners are gone
+	public static void Reset () {
+		onSwipeE = null;
+		onMultiTapE = null;
+	}
+
 	public static void MultiTap (int count) {
 		if (onMultiTapE != null) onMultiTapE(new Tap { count = count });
 	}

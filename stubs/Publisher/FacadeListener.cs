@@ -7,4 +7,9 @@ public class FacadeListener {
 		if (GetFreeGoldSuccessEvent != null) GetFreeGoldSuccessEvent(gold);
 	}
 
+	//A new start of the host: the last game's listeners are gone
+	public static void Reset () {
+		GetFreeGoldSuccessEvent = null;
+	}
+
 }

@@ -17,6 +17,10 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Component> components = new List<Component>();
+		// The same components by what the player loop does with them.
+		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+		static readonly List<Behaviour> players = new List<Behaviour>();
+		internal static readonly List<Collider> colliders = new List<Collider>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Pending> invokes = new List<Pending>();
 		static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
@@ -47,6 +51,9 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) Object.Destroy(go);
 			objects.Clear();
 			components.Clear();
+			behaviours.Clear();
+			players.Clear();
+			colliders.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			Errors.Clear();
@@ -86,8 +93,8 @@ namespace UnityEngine
 
 		static void Broadcast(string methodName, object value)
 		{
-			foreach (Component c in components.ToArray()) {
-				if (c is MonoBehaviour mb && !mb.IsDead && mb.gameObject.activeInHierarchy) Call(mb, methodName, value);
+			foreach (MonoBehaviour mb in behaviours.ToArray()) {
+				if (!mb.IsDead && mb.gameObject.activeInHierarchy) Call(mb, methodName, value);
 			}
 		}
 
@@ -135,6 +142,9 @@ namespace UnityEngine
 		internal static void Added(Component c)
 		{
 			components.Add(c);
+			if (c is MonoBehaviour mb) behaviours.Add(mb);
+			else if (c is Animation || c is AudioSource) players.Add((Behaviour)c);
+			else if (c is Collider col) colliders.Add(col);
 			if (!loading && c.gameObject.activeInHierarchy) Wake(c);
 		}
 
@@ -181,8 +191,8 @@ namespace UnityEngine
 			bool any = true;
 			while (any) {
 				any = false;
-				foreach (Component c in components.ToArray()) {
-					if (c is MonoBehaviour mb && mb.awoken && !mb.started && !mb.IsDead && mb.enabled && mb.gameObject.activeInHierarchy) {
+				foreach (MonoBehaviour mb in behaviours.ToArray()) {
+					if (mb.awoken && !mb.started && !mb.IsDead && mb.enabled && mb.gameObject.activeInHierarchy) {
 						mb.started = true;
 						any = true;
 						Call(mb, "Start");
@@ -193,8 +203,8 @@ namespace UnityEngine
 
 		static void Each(string methodName)
 		{
-			foreach (Component c in components.ToArray()) {
-				if (c is MonoBehaviour mb && Runs(mb)) Call(mb, methodName);
+			foreach (MonoBehaviour mb in behaviours.ToArray()) {
+				if (Find(mb.GetType(), methodName).Length > 0 && Runs(mb)) Call(mb, methodName);
 			}
 		}
 
@@ -219,14 +229,17 @@ namespace UnityEngine
 				if (!p.owner.IsDead) Call(p.owner, p.methodName);
 			}
 			StepCoroutines();
-			foreach (Component c in components.ToArray()) {
+			foreach (Behaviour c in players.ToArray()) {
 				if (c.IsDead || !c.gameObject.activeInHierarchy) continue;
 				if (c is Animation a) a.Step(Time.deltaTime);
-				else if (c is AudioSource s) s.Step(Time.deltaTime);
+				else ((AudioSource)c).Step(Time.deltaTime);
 			}
 			Physics.Triggers();
 			Each("LateUpdate");
 			components.RemoveAll(c => c.IsDead);
+			behaviours.RemoveAll(c => c.IsDead);
+			players.RemoveAll(c => c.IsDead);
+			colliders.RemoveAll(c => c.IsDead);
 			Input.EndFrame();
 			if (pendingLevel >= 0) LoadLevel(pendingLevel);
 		}
