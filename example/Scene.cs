@@ -22,6 +22,7 @@ public static partial class Scene
 		{ "CutsceneManager.swipes", 2 },
 		{ "DragonController.fireObstacle", 3 },
 		{ "DragonController.pathPoint", 1 },
+		{ "EnemyFX.enemyFX", 2 },
 		{ "FreeOffersManager.socialButtons", 2 },
 		{ "GameManager.introGrass", 2 },
 		{ "HubTrigger.cameras", 4 },
@@ -80,7 +81,8 @@ public static partial class Scene
 
 	/// <summary>Fields that the scene leaves empty on purpose.</summary>
 	static readonly HashSet<string> unset = new HashSet<string> {
-		"PiecePrefab.NextPath", "PiecePrefab.NextPathRight", "NimusReset.parentGO",
+		"PiecePrefab.NextPath", "PiecePrefab.NextPathRight", "NimusReset.parentGO", "Nimus_Controller.current_piece", "Player_Controller.current_piece",
+		"SpawnAssets.invincibleCollider", "SpawnAssets.nimusTrigger", "Enemy._transform",
 		"Button_SubMenu.coins", "Button_SubMenu.gems", "Button_SubMenu.characterSelectLabel", "Button_SubMenu.storeBackButton",
 	};
 

@@ -33,6 +33,9 @@ public static partial class Scene
 			Make<UILabel>("Label_" + viewerButtons[i], buttons[i]).text = viewerCaptions[i];
 		}
 		foreach (GameObject button in buttons) button.AddComponent<Cutscene_Play>().buttons = buttons;
+		// The first scene has no previous one and the last no next one.
+		if (n == 0) buttons[2].Off();
+		if (n == viewerCutscenes.Length - 1) buttons[1].Off();
 		Fill(cutscene);
 	}
 }

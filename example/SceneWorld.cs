@@ -39,7 +39,7 @@ public static partial class Scene
 		Make<Animation>("Dragon", dragon);
 		cam.AddComponent<Camera_IntroFlyBy>().dragon = dragon.AddComponent<DragonController>();
 
-		nimus = Make("Nimus", null, "Nimus").At(0, 2, -100);
+		nimus = Make("Nimus1", null, "Nimus").At(0, 2, -100);
 		nimus.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
 		nimus.AddComponent<Nimus_Controller>();
 		nimus.AddComponent<Nimus_Particles>();
@@ -107,6 +107,8 @@ public static partial class Scene
 				for (int i = 0; i < 12; i++) l.Sections.Add(Piece(names[level] + "_" + i, holder, i == 10 ? TriggerState.turnLeft : i == 11 ? TriggerState.turnRight : TriggerState.none));
 				l.Sections.Add(Piece(names[level] + "_Fork", holder, TriggerState.turnLeftOrRight));
 			}
+			// A start piece three times as long carries the hero through the intro run before any obstacle.
+			if (level != 0) l.Sections[0].transform.localScale = new Vector3(1, 1, 3);
 			PiecePrefab end = level == 0 ? l.Sections[l.Sections.Count - 1] : Piece(names[level] + "_End", holder, TriggerState.none);
 			if (level != 0) l.Sections.Add(end);
 			GameObject levelSwitch = Make(level == 0 ? "LevelSwitch_Tutorial" : "LevelSwitch", end.gameObject, "LevelSwitch").At(0, 1, 58);
@@ -147,6 +149,8 @@ public static partial class Scene
 			piece.rotationoffest = side * 90;
 			piece.EndNode = Make("EndNode", go).At(side * exit, 0, 60);
 			piece.PathCurved.Add(new Vector3(side * exit, 0, 60));
+			// A fork's node 1 is where its branches part: a right swipe heads there, then takes the right branch.
+			if (fork) piece.PathCurved.RemoveRange(1, 2);
 			if (fork) piece.EndRightNode = Make("EndRightNode", go).At(exit, 0, 60);
 			GameObject turn = Make("90DegreeTurn", go, "90DegreeTurn").At(0, 1, 58);
 			Box(turn, 12, 6, 20, true);

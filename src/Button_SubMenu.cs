@@ -2237,7 +2237,9 @@ public class Button_SubMenu : MonoBehaviour {
 				break;
 				
 				case "Button_CancelLocalization":
-				UIManager.instance.EnableMainUI();
+				// Undoes EnableLocalizationUI, so a first launch keeps Button_NewGame.
+				UIManager.instance.mainUIPanels[0].SetActive(true);
+				UIManager.instance.mainUIPanels[1].SetActive(false);
 				break;
 				
 				case "Button_ChinaS":

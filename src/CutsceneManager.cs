@@ -371,6 +371,7 @@ public class CutsceneManager : MonoBehaviour {
 		// Both keys are only written once. Presence is what counts, not the stored string.
 		if ( PlayerPrefs.HasKey("KillNimus") == false ){ // Make sure we don't give coins if playing the game for a 2nd time
 			PlayerPrefs.SetString("KillNimus", "KillNimus");
+			CoinManager.instance.StartCoroutine("AddNimusTreasure");
 		}
 		
 		// NimusKing is only set when the run had no revives.

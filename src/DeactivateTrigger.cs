@@ -40,7 +40,7 @@ public class DeactivateTrigger : MonoBehaviour
 	void OnDisable ()
 	{
 		if (nimus != null) {
-			if (nimus.GetComponent<Nimus_Controller> ().current_piece == transform.parent) {
+			if (nimus.GetComponent<Nimus_Controller> ().current_piece == transform.parent.GetComponent<PiecePrefab> ()) {
 				nimus.GetComponent<NimusReset> ().Reset ();
 			}
 		}

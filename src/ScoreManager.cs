@@ -178,6 +178,7 @@ public class ScoreManager : MonoBehaviour {
 		canMoveDecimal3 = true;
 		canMoveDecimal4 = true;
 		canMoveDecimal5 = true;
+		multiplier = 1;
 		// In the tutorial, scoring stays off until canCount is set elsewhere.
 		if (!GameManager.instance.tutorial) {
 			canCount = true;

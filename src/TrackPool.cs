@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The pooled track and the level sequence. Each level keeps its pieces inactive in Sections; a
-/// piece is free while it is inactive. Sections[0] is the level's start piece and the last entry
-/// its end piece, which carries the LevelSwitch into the next level.
+/// piece is free while it is inactive. Sections[0] is the level's start piece, laid only where a
+/// run or a level begins, and the last entry its end piece, which carries the LevelSwitch into the
+/// next level.
 /// </summary>
 public class TrackPool : MonoBehaviour {
 	
@@ -21,6 +22,7 @@ public class TrackPool : MonoBehaviour {
 	public bool Frozen;
 	
 	private int tutorialPiece;
+	private bool levelStart;
 	
 	void Awake(){
 		instance = this;
@@ -49,6 +51,7 @@ public class TrackPool : MonoBehaviour {
 		}
 		CurrentTime = Levels[CurrentLevel].TimeLength;
 		tutorialPiece = 1;
+		levelStart = false;
 		
 		// The look is applied here too, so a new run never keeps the last run's nightmare colours.
 		SetupNewLevel();
@@ -120,6 +123,14 @@ public class TrackPool : MonoBehaviour {
 			return next;
 		}
 		
+		// A new level opens with its start piece (when it is free).
+		if(levelStart && !branch){
+			levelStart = false;
+			if(!level.Sections[0].gameObject.activeSelf){
+				return level.Sections[0];
+			}
+		}
+		
 		// Once the level's time is out its end piece comes next (when it is free).
 		if(!branch && CurrentTime <= 0f && !end.gameObject.activeSelf){
 			NextLevel();
@@ -127,7 +138,7 @@ public class TrackPool : MonoBehaviour {
 		}
 		
 		List<PiecePrefab> free = new List<PiecePrefab>();
-		for(int i = 0; i < level.Sections.Count - 1; i++){
+		for(int i = 1; i < level.Sections.Count - 1; i++){
 			if(!level.Sections[i].gameObject.activeSelf){
 				free.Add(level.Sections[i]);
 			}
@@ -162,6 +173,7 @@ public class TrackPool : MonoBehaviour {
 			CurrentLevel++;
 		}
 		CurrentTime = Levels[CurrentLevel].TimeLength;
+		levelStart = true;
 	}
 	
 	/// <summary>

@@ -222,6 +222,8 @@ namespace UnityEngine
 				inFixedUpdate = false;
 				Physics.FixedStep(FixedTime);
 			}
+			// As in Unity, the physics step's trigger messages come before Update.
+			Physics.Triggers();
 			Each("Update");
 			foreach (Pending p in invokes.ToArray()) {
 				if (p.at > time) continue;
@@ -234,7 +236,6 @@ namespace UnityEngine
 				if (c is Animation a) a.Step(Time.deltaTime);
 				else ((AudioSource)c).Step(Time.deltaTime);
 			}
-			Physics.Triggers();
 			Each("LateUpdate");
 			components.RemoveAll(c => c.IsDead);
 			behaviours.RemoveAll(c => c.IsDead);

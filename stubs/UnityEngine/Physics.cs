@@ -48,6 +48,7 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		const float Skin = 0.08f;
+		const float StepOffset = 0.3f;
 
 		public Vector3 center;
 		public float height = 2f;
@@ -64,29 +65,44 @@ namespace UnityEngine
 			max = c + half;
 		}
 
-		/// <summary>Moves by the motion and comes to rest on the top of a solid collider that it would pass through going down.</summary>
+		/// <summary>Moves by the motion, comes to rest on the top of a solid collider that it would pass through going down, and is stopped by one in its way.</summary>
 		public void Move(Vector3 motion)
 		{
 			if (!enabled) return;
-			Bounds(out Vector3 before, out _);
+			Bounds(out Vector3 before, out Vector3 beforeMax);
 			transform.position = transform.position + motion;
 			Bounds(out Vector3 min, out Vector3 max);
 			isGrounded = false;
-			if (motion.y > 0) return;
 			float best = float.MinValue;
 			Collider ground = null;
-			foreach (Collider c in Physics.Solids(this)) {
+			List<Collider> solids = new List<Collider>(Physics.Solids(this));
+			foreach (Collider c in solids) {
 				c.Bounds(out Vector3 bmin, out Vector3 bmax);
-				if (min.x > bmax.x || max.x < bmin.x || min.z > bmax.z || max.z < bmin.z) continue;
+				if (motion.y > 0 || min.x > bmax.x || max.x < bmin.x || min.z > bmax.z || max.z < bmin.z) continue;
 				if (bmax.y <= before.y + Skin && bmax.y >= min.y - Skin && bmax.y > best) {
 					best = bmax.y;
 					ground = c;
 				}
 			}
-			if (ground == null) return;
-			transform.position = transform.position + new Vector3(0, best - min.y, 0);
-			isGrounded = true;
-			Engine.Message(gameObject, "OnControllerColliderHit", new ControllerColliderHit { gameObject = ground.gameObject });
+			if (ground != null) {
+				transform.position = transform.position + new Vector3(0, best - min.y, 0);
+				isGrounded = true;
+				Engine.Message(gameObject, "OnControllerColliderHit", new ControllerColliderHit { gameObject = ground.gameObject });
+			}
+			// A solid collider higher than the step offset stops the motion along the ground, as a wall does.
+			Bounds(out min, out max);
+			foreach (Collider c in solids) {
+				c.Bounds(out Vector3 bmin, out Vector3 bmax);
+				if (c == ground || bmax.y <= min.y + StepOffset || !Overlap(min, max, bmin, bmax)) continue;
+				transform.position = transform.position - new Vector3(motion.x, 0, motion.z);
+				Engine.Message(gameObject, "OnControllerColliderHit", new ControllerColliderHit { gameObject = c.gameObject });
+				break;
+			}
+			// The triggers' sweep covers the moves since their last check: a position set outright is a jump, not a sweep.
+			Bounds(out min, out max);
+			lastMin = Vector3.Min(swept ? lastMin : before, Vector3.Min(before, min));
+			lastMax = Vector3.Max(swept ? lastMax : beforeMax, Vector3.Max(beforeMax, max));
+			swept = true;
 		}
 	}
 
@@ -172,13 +188,14 @@ namespace UnityEngine
 			foreach (Collider c in live) {
 				c.Bounds(out Vector3 min, out Vector3 max);
 				if (Moves(c)) {
-					// Swept from the last check, so a fast mover does not pass through a thin trigger.
-					if (c.swept) {
+					// Swept from the last check, so a fast mover does not pass through a thin trigger;
+					// a controller over its moves, unless it has been put somewhere else since.
+					if (c.swept && (!(c is CharacterController) || Collider.Overlap(min, max, c.lastMin, c.lastMax))) {
 						min = Vector3.Min(min, c.lastMin);
 						max = Vector3.Max(max, c.lastMax);
 					}
 					c.Bounds(out c.lastMin, out c.lastMax);
-					c.swept = true;
+					c.swept = !(c is CharacterController);
 				}
 				box[c] = (min, max);
 			}
