@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A run from Button_Play to game over, played through the host on the generated track.</summary>
+public class RunTests
+{
+	static Player_Controller Hero { get { return Player_Controller.instance; } }
+	static TrackPool Pool { get { return TrackPool.instance; } }
+
+	/// <summary>A returning Sting with these lives, tutorial done unless asked, after the fly-by.</summary>
+	static void Menu(int lives, bool tutorial, params (string, object)[] more)
+	{
+		List<(string, object)> prefs = new List<(string, object)> { ("ActivePlayer", "Sting"), ("Sting", 1), ("Life_Sting", lives),
+			("CurrentWeapon_Sting", 0), ("Weapon0_Sting", 1), ("CurrentArmor_Sting", 0), ("Armor0_Sting", 1) };
+		if (!tutorial) prefs.Add(("Tutorial", 1));
+		prefs.AddRange(more);
+		Play.Start(1, prefs.ToArray());
+		Play.Do("wait 11");
+	}
+
+	/// <summary>A run just handed to the hero, on the start piece, with no obstacle or enemy on any piece.</summary>
+	static void Run(int lives = 1, params (string, object)[] more)
+	{
+		Menu(lives, false, more);
+		Play.Do("click Button_Play", "wait 4.6");
+		foreach (PiecePrefab p in Engine.FindAll<PiecePrefab>(true)) {
+			foreach (List<GameObject> list in new[] { p.Obstacles, p.Enemies }) {
+				foreach (GameObject g in list) g.SetActive(false);
+				list.Clear();
+			}
+		}
+	}
+
+	[Fact]
+	public void PlayCountsTheGameAndHandsTheRunToTheHeroAfterTheFlyOut()
+	{
+		Menu(1, false);
+		Play.Do("click Button_Play", "wait 1.1");
+		Assert.Equal((1, "IntroForward"), (PlayerPrefs.GetInt("TotalGames"), Hero.state));
+		Play.Do("wait 3.5");
+		Assert.Equal(("Running", 30f), (Hero.state, Hero.running_speed));
+		Assert.Equal("panels: UI_Game", Panels());
+		Play.Do("wait 2");
+		Assert.InRange(Hero.running_speed, 40f, 40.1f);
+	}
+
+	[Fact]
+	public void TheHeroFollowsTheLinkedPiecesThoseBehindAreRecycledAndTheScoreCounts()
+	{
+		Run();
+		PiecePrefab start = Hero.current_piece, next = Next(TriggerState.none);
+		Until(() => Hero.current_piece == next);
+		// Three pieces are linked ahead of the one the hero has moved on to.
+		PiecePrefab p = next;
+		for (int i = 0; i < 3; i++) p = p.NextPath.GetComponent<PiecePrefab>();
+		float score = ScoreManager.instance.score;
+		Play.Do("wait 1");
+		Assert.False(start.gameObject.activeSelf);
+		Assert.InRange(On(next).right, -0.01f, 0.01f);
+		Assert.InRange(ScoreManager.instance.score - score, 980, 1020);
+		Hero.running_speed = 59.99f;
+		Play.Do("wait 0.1");
+		Assert.Equal(60f, Hero.running_speed);
+	}
+
+	[Fact]
+	public void ASwipeTurnsTheHeroAtACorner()
+	{
+		Run();
+		PiecePrefab corner = Next(TriggerState.turnLeft);
+		Until(() => Hero.inTurn);
+		Play.Do("swipe left", "wait 1");
+		Assert.Equal("Running", Hero.state);
+		Assert.Same(corner.NextPath, Hero.current_piece.transform);
+		Assert.InRange(Hero.transform.eulerAngles.y, 265f, 275f);
+	}
+
+	[Fact]
+	public void AtAForkARightSwipeTakesTheRightBranchAndALeftOneDropsIt()
+	{
+		foreach (string swipe in new[] { "right", "left" }) {
+			Run();
+			PiecePrefab fork = Next(TriggerState.turnLeftOrRight), right = fork.NextPathRight.GetComponent<PiecePrefab>();
+			// The level's time is out: the end piece is linked after the fork and drawing moves on.
+			Pool.CurrentTime = 0;
+			Until(() => Hero.inTurn);
+			Assert.Equal(2, Pool.CurrentLevel);
+			PiecePrefab straight = fork.NextPath.GetComponent<PiecePrefab>();
+			Play.Do("swipe " + swipe, "wait 1.5");
+			Assert.Equal(("Running", true), (Hero.state, Hero.character_controller.isGrounded));
+			Assert.InRange(On(Hero.current_piece).along, 30, 60);
+			if (swipe == "right") {
+				Assert.Same(right, Hero.current_piece);
+				Assert.False(straight.gameObject.activeSelf);
+				Assert.Equal(1, Pool.CurrentLevel);
+				Assert.InRange(Pool.CurrentTime, 57f, 60f);
+			} else {
+				Assert.Same(straight, Hero.current_piece);
+				Assert.False(right.gameObject.activeSelf);
+				Assert.Equal(2, Pool.CurrentLevel);
+			}
+		}
+	}
+
+	[Fact]
+	public void JumpSlideAndTiltGetPastTheirObstacles()
+	{
+		Run();
+		foreach ((string obstacle, string move) in new[] { ("Wall", "swipe up"), ("Beam", "swipe down"), ("DeathWall", "tilt -1") }) {
+			PiecePrefab piece = Next(TriggerState.none, obstacle);
+			Until(() => On(piece).along > 18);
+			Play.Do(move, "wait 0.3");
+			if (obstacle == "Wall") Assert.Equal(("Jump", true), (Hero.sub_state, Hero.transform.position.y > piece.StartNode.transform.position.y + 3));
+			if (obstacle == "Beam") Assert.Equal(("Slide", 1f), (Hero.sub_state, Hero.character_controller.height));
+			if (obstacle == "DeathWall") Assert.Equal(-2f, On(piece).right, 3);
+			Until(() => On(piece).along > 50);
+			Play.Do("tilt 0");
+			Assert.Equal(("Running", true, 1), (Hero.state, Hero.character_controller.isGrounded, Player_Life.instance.lifeCount));
+		}
+	}
+
+	[Fact]
+	public void TheFirstJumpTriggerOfACaveForbidsJumpsAndTheSecondAllowsThemAgain()
+	{
+		Run();
+		PiecePrefab piece = Next(TriggerState.none, "Cave");
+		Until(() => On(piece).along > 12);
+		Play.Do("swipe up");
+		Assert.Equal(("Grounded", false), (Hero.sub_state, Hero.canJump));
+		Until(() => On(piece).along > 36);
+		Play.Do("swipe up");
+		Assert.Equal("Jump", Hero.sub_state);
+	}
+
+	[Fact]
+	public void TheLevelSwitchOfTheEndPieceBringsTheNextLevelAndItsMusic()
+	{
+		Run();
+		Pool.CurrentTime = 0;
+		Next(TriggerState.none);
+		Assert.Equal(1, Pool.RealLevel);
+		Until(() => Pool.RealLevel == 2);
+		Play.Do("wait 2.1");
+		Assert.Equal("Castle", AudioMusic.instance.audio.clip.name);
+	}
+
+	[Fact]
+	public void TheTutorialsLevelSwitchHandsTheHeroToLevelOneAtFullSpeed()
+	{
+		Menu(1, true);
+		Play.Do("click Button_Play", "wait 4.6");
+		PiecePrefab p = Hero.current_piece, end = Pool.Levels[0].Sections[7];
+		while (p.NextPath != null) p = p.NextPath.GetComponent<PiecePrefab>();
+		for (PiecePrefab n; p != end; p = n) p.NextPath = (n = Pool.GetNextPiece(p, false)).transform;
+		Hero.current_piece = end;
+		Hero.node = 0;
+		Hero.transform.position = end.StartNode.transform.position + Vector3.up;
+		Assert.Equal(30f, Hero.running_speed);
+		Until(() => Pool.RealLevel == 1);
+		Assert.True(Hero.canTrackSpeed);
+		Assert.InRange(Hero.running_speed, 40f, 40.1f);
+	}
+
+	[Fact]
+	public void AWallStunsWhileLivesLastAndTakesTheLastOne()
+	{
+		Run(2);
+		Assert.Equal(2, Player_Life.instance.lifeCount);
+		Next(TriggerState.none, "Wall");
+		Until(() => Hero.state != "Running");
+		Assert.Equal(("Stunned", 1), (Hero.state, Player_Life.instance.lifeCount));
+		Play.Do("wait 1.1");
+		Assert.Equal("Running", Hero.state);
+		Next(TriggerState.none, "Wall");
+		Until(() => Hero.state != "Running");
+		Play.Do("wait 0.1");
+		Assert.Equal(("Dead", 0), (Hero.state, Player_Life.instance.lifeCount));
+	}
+
+	[Fact]
+	public void ACliffOrADeathWallEndsTheRunWhateverTheLives()
+	{
+		foreach (string end in new[] { "Cliff", "DeathWall" }) {
+			Run(3);
+			PiecePrefab piece = Next(end == "Cliff" ? TriggerState.turnRight : TriggerState.none, end);
+			Until(() => Hero.state != "Running");
+			Play.Do("wait 0.5");
+			Assert.Equal((0, true), (Player_Life.instance.lifeCount, Pool.Frozen));
+			Assert.Equal(end == "Cliff", Hero.transform.position.y < piece.StartNode.transform.position.y - 5);
+			Play.Do("wait 0.6");
+			Assert.Equal("Idle", Hero.state);
+			Assert.Contains("Panel_Revive", Panels());
+		}
+	}
+
+	[Fact]
+	public void GameOverSavesTheRunsStatsKeepsTheBestScoreAndPutsTheHeroBackOnTheStartPiece()
+	{
+		foreach (int best in new[] { 100, 1000000 }) {
+			Run(1, ("Score", best), ("TotalKills", 4), ("CoinTotal", 10));
+			StatsManager.instance.killCount = 2;
+			CoinManager.instance.coinCount = 7;
+			CoinManager.instance.coinTotal += 7;
+			Next(TriggerState.none, "DeathWall");
+			Until(() => Pool.Frozen);
+			Play.Do("wait 1.1");
+			Assert.Contains("Panel_Revive", Panels());
+			Play.Do("wait 5");
+			Assert.Contains("Panel_Results", Panels());
+			Play.Do("wait 1");
+			int score = ScoreManager.instance.endScore;
+			Assert.Equal((2, 6, 17, 7, 7, score), (PlayerPrefs.GetInt("MostKills"), PlayerPrefs.GetInt("TotalKills"), PlayerPrefs.GetInt("CoinTotal"), PlayerPrefs.GetInt("MostCoins"), PlayerPrefs.GetInt("TotalCoinsStat"), PlayerPrefs.GetInt("ChallengeScore")));
+			Assert.Equal(("Idle", new Vector3(0, 3, -125), Pool.Levels[1].Sections[0]), (Hero.state, Hero.transform.position, Hero.current_piece));
+			Until(() => GameObject.Find("Button_RunAgain") != null);
+			Assert.Equal(score.ToString(), GameObject.Find("gameOverAssets2").GetComponent<UILabel>().text);
+			Assert.Equal(Math.Max(best, score), PlayerPrefs.GetInt("Score"));
+		}
+	}
+
+	[Fact]
+	public void RunAgainStartsANewRunAtTheBaseScoreRate()
+	{
+		Run();
+		// A run past a million points scores three times over.
+		ScoreManager.instance.multiplier = 3;
+		Next(TriggerState.none, "DeathWall");
+		Until(() => Pool.Frozen);
+		Play.Do("wait 6");
+		Until(() => GameObject.Find("Button_RunAgain") != null);
+		Play.Do("click Button_RunAgain");
+		Until(() => Hero.state == "Running");
+		Assert.Equal(2, PlayerPrefs.GetInt("TotalGames"));
+		float score = ScoreManager.instance.score;
+		Play.Do("wait 1");
+		Assert.InRange(ScoreManager.instance.score - score, 980, 1020);
+	}
+
+	[Fact]
+	public void PauseHoldsTheRunAndResumeCountsBackIn()
+	{
+		Run();
+		foreach (string pause in new[] { "click Button_Pause", "key escape", "background" }) {
+			Play.Do(pause);
+			Vector3 at = Hero.transform.position;
+			Play.Do("wait 1");
+			Assert.Equal(0.0001f, Time.timeScale);
+			Assert.Equal(at.z, Hero.transform.position.z, 1);
+			Assert.Contains("Panel_Pause", Panels());
+			Play.Do("click Button_Resume", "wait 2");
+			Assert.Equal("1", GameObject.Find("countDownNumber").GetComponent<UILabel>().text);
+			Play.Do("wait 1.2");
+			Assert.Equal((1f, "Running"), (Time.timeScale, Hero.state));
+		}
+	}
+
+	[Fact]
+	public void FromPauseTheRunGoesBackToTheMenuOrStartsAgain()
+	{
+		Run();
+		Play.Do("click Button_Pause", "click Button_MenuPause", "click Button_YesMenu", "wait 2");
+		Assert.Equal("panels: UI_Menu", Panels());
+		Assert.Equal(("Idle", new Vector3(0, 3, -125), 1f), (Hero.state, Hero.transform.position, Time.timeScale));
+		Play.Do("click Button_PlayGameFromMenu", "wait 4.6");
+		Assert.Equal((2, "Running"), (PlayerPrefs.GetInt("TotalGames"), Hero.state));
+		Play.Do("click Button_Pause", "click Button_Restart", "click Button_YesRestart", "wait 4.6");
+		Assert.Equal((3, "Running", "panels: UI_Game"), (PlayerPrefs.GetInt("TotalGames"), Hero.state, Panels()));
+	}
+
+	/// <summary>Lays a piece of this type after the hero's piece in place of the chain ahead, with the named obstacle up.</summary>
+	static PiecePrefab Next(TriggerState type, string obstacle = null)
+	{
+		PiecePrefab cur = Hero.current_piece, next;
+		Drop(cur.NextPath);
+		while ((next = Pool.GetNextPiece(cur, false)).type != type) Drop(next.transform);
+		cur.NextPath = next.transform;
+		foreach (Transform t in next.gameObject.GetComponentsInChildren<Transform>(true)) {
+			if (t.name == obstacle) t.gameObject.SetActive(true);
+		}
+		return next;
+	}
+
+	static void Drop(Transform t)
+	{
+		for (; t != null; t = t.GetComponent<PiecePrefab>().NextPath) {
+			t.gameObject.SetActive(false);
+			Drop(t.GetComponent<PiecePrefab>().NextPathRight);
+		}
+	}
+
+	/// <summary>The hero's place on the piece: along it from its start node, and to its right.</summary>
+	static (float along, float right) On(PiecePrefab piece)
+	{
+		Vector3 d = Hero.transform.position - piece.StartNode.transform.position, f = piece.transform.forward;
+		return (d.x * f.x + d.z * f.z, d.x * f.z - d.z * f.x);
+	}
+
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 600 && !done(); i++) Play.Do("wait 0.01");
+		Assert.True(done());
+	}
+
+	static string Panels() { return Array.Find(Host.Show().Split('\n'), l => l.StartsWith("panels: ")); }
+}
