@@ -16,9 +16,7 @@ public class CombatTests
 	/// </summary>
 	static void Run(params (string, object)[] more)
 	{
-		List<(string, object)> prefs = new List<(string, object)> { ("Tutorial", 1), ("ActivePlayer", "Sting"), ("Sting", 1), ("CurrentWeapon_Sting", 0), ("CurrentArmor_Sting", 0) };
-		prefs.AddRange(more);
-		Play.Start(1, prefs.ToArray());
+		Play.Returning([("Tutorial", 1), .. more]);
 		Play.Do("wait 0.5", "tap", "click Button_Play", "wait 4.6");
 		Assert.Equal("Running", Hero.state);
 		enemies = Engine.FindAll<Enemy>(true);

@@ -8,10 +8,7 @@ public class FirstLaunchTests
 	/// <summary>Sting as a new game leaves him, in the game scene after the fly-by.</summary>
 	static void Returning(params (string, object)[] more)
 	{
-		List<(string, object)> prefs = new List<(string, object)> { ("Language", "English"), ("ActivePlayer", "Sting"), ("Sting", 1), ("Level_Sting", 1), ("Life_Sting", 1),
-			("RageAbility", "Protection"), ("CurrentWeapon_Sting", 0), ("Weapon0_Sting", 1), ("CurrentArmor_Sting", 0), ("Armor0_Sting", 1) };
-		prefs.AddRange(more);
-		Play.Start(1, prefs.ToArray());
+		Play.Returning([("Language", "English"), ("Level_Sting", 1), ("Life_Sting", 1), ("RageAbility", "Protection"), .. more]);
 		Play.Do("wait 16");
 	}
 

@@ -8,10 +8,7 @@ public class MenuTests
 	/// <summary>A returning Sting of this level with these coins (and what a new game saves), after the fly-by.</summary>
 	static void Start(int level, int coins, params (string, object)[] more)
 	{
-		List<(string, object)> prefs = new List<(string, object)> { ("ActivePlayer", "Sting"), ("Sting", 1), ("Level_Sting", level), ("CoinTotal", coins),
-			("CurrentWeapon_Sting", 0), ("Weapon0_Sting", 1), ("CurrentArmor_Sting", 0), ("Armor0_Sting", 1) };
-		prefs.AddRange(more);
-		Play.Start(1, prefs.ToArray());
+		Play.Returning([("Level_Sting", level), ("CoinTotal", coins), .. more]);
 		Play.Do("wait 16");
 	}
 

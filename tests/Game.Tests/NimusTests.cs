@@ -15,9 +15,7 @@ public class NimusTests
 	/// <summary>A returning Sting with six lives in the menu (the fly-by skipped).</summary>
 	static void Menu(params (string, object)[] more)
 	{
-		List<(string, object)> prefs = new List<(string, object)> { ("Tutorial", 1), ("ActivePlayer", "Sting"), ("Sting", 1), ("CurrentWeapon_Sting", 0), ("CurrentArmor_Sting", 0), ("Life_Sting", 6) };
-		prefs.AddRange(more);
-		Play.Start(1, prefs.ToArray());
+		Play.Returning([("Tutorial", 1), ("Life_Sting", 6), .. more]);
 		Play.Do("wait 0.5", "tap");
 	}
 

@@ -18,6 +18,12 @@ static class Play
 		});
 	}
 
+	/// <summary>Starts scene 1 as a returning player: Sting as a new game saves him, then these PlayerPrefs (a key given again wins).</summary>
+	public static void Returning(params (string key, object value)[] more)
+	{
+		Start(1, [("ActivePlayer", "Sting"), ("Sting", 1), ("CurrentWeapon_Sting", 0), ("Weapon0_Sting", 1), ("CurrentArmor_Sting", 0), ("Armor0_Sting", 1), .. more]);
+	}
+
 	/// <summary>Runs the commands and returns what they printed; a script error fails the test.</summary>
 	public static string Do(params string[] commands)
 	{

@@ -12,11 +12,7 @@ public class RunTests
 	/// <summary>A returning Sting with these lives, tutorial done unless asked, after the fly-by.</summary>
 	static void Menu(int lives, bool tutorial, params (string, object)[] more)
 	{
-		List<(string, object)> prefs = new List<(string, object)> { ("ActivePlayer", "Sting"), ("Sting", 1), ("Life_Sting", lives),
-			("CurrentWeapon_Sting", 0), ("Weapon0_Sting", 1), ("CurrentArmor_Sting", 0), ("Armor0_Sting", 1) };
-		if (!tutorial) prefs.Add(("Tutorial", 1));
-		prefs.AddRange(more);
-		Play.Start(1, prefs.ToArray());
+		Play.Returning([("Life_Sting", lives), .. tutorial ? [] : new[] { ("Tutorial", (object)1) }, .. more]);
 		Play.Do("wait 11");
 	}
 

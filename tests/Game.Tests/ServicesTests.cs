@@ -7,7 +7,7 @@ public class ServicesTests
 	/// <summary>A returning player with Sting, past the tutorial, in scene 1 with the fly-by skipped by a tap.</summary>
 	static void Start(params (string, object)[] prefs)
 	{
-		Play.Start(1, [("ActivePlayer", "Sting"), ("Sting", 1), ("Tutorial", 1), ("CurrentWeapon_Sting", 0), ("CurrentArmor_Sting", 0), ("GemTotal", 0), .. prefs]);
+		Play.Returning([("Tutorial", 1), ("GemTotal", 0), .. prefs]);
 		Play.Do("tap");
 	}
 

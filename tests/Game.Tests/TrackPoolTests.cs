@@ -10,7 +10,7 @@ public class TrackPoolTests
 	/// <summary>A run whose track has just been reset and chained by Player_Controller.</summary>
 	static void Run()
 	{
-		Play.Start(1, ("ActivePlayer", "Sting"), ("Sting", 1), ("Tutorial", 1), ("CurrentWeapon_Sting", 0), ("Weapon0_Sting", 1), ("CurrentArmor_Sting", 0), ("Armor0_Sting", 1));
+		Play.Returning(("Tutorial", 1));
 		Play.Do("wait 11", "click Button_Play", "wait 1.2");
 	}
 
