@@ -164,11 +164,7 @@ namespace UnityEngine
 
 		static List<Collider> Live()
 		{
-			List<Collider> live = new List<Collider>();
-			foreach (Component c in Engine.components) {
-				if (c is Collider col && col.Live) live.Add(col);
-			}
-			return live;
+			return Engine.colliders.FindAll(c => c.Live);
 		}
 
 		static bool Moves(Collider c) { return c is CharacterController || c.gameObject.GetComponent<Rigidbody>() != null; }
