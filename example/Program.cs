@@ -8,7 +8,6 @@ public static class Program
 	{
 		bool viewer = Array.IndexOf(args, "viewer") >= 0;
 		string prefs = Path.Combine(Environment.CurrentDirectory, viewer ? "viewer.prefs" : "game.prefs");
-		UnityEngine.Engine.OnError = null;
 		Host.Start(viewer, prefs, Environment.TickCount);
 		Console.WriteLine(viewer ? "cutscene viewer started; type a command, or 'help'" : "game started; type a command, or 'help'");
 		Console.Write(Host.Show());

@@ -4,7 +4,7 @@ using UnityEngine;
 public class SpringPosition : MonoBehaviour {
 
 	public Vector3 target;
-	public float strength;
+	float strength;
 
 	public static SpringPosition Begin (GameObject go, Vector3 pos, float strength) {
 		SpringPosition sp = go.GetComponent<SpringPosition>();

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Default = 0,
 		Once = 1,
 		Loop = 2,
 		ClampForever = 8,
@@ -43,7 +42,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		readonly List<string> played = new List<string>();
 
 		/// <summary>The state of that name; a blank one is made on first use, as the scene would hold every clip.</summary>
 		public AnimationState this[string name]
@@ -60,9 +58,6 @@ namespace UnityEngine
 
 		/// <summary>The state played by Play() with no name: the first one the scene gave.</summary>
 		public string defaultState;
-
-		/// <summary>The names of the states played so far, the last one last.</summary>
-		public IReadOnlyList<string> Played { get { return played; } }
 
 		public bool isPlaying
 		{
@@ -81,7 +76,6 @@ namespace UnityEngine
 			AnimationState s = this[name];
 			s.playing = true;
 			s.time = 0;
-			played.Add(name);
 			return true;
 		}
 

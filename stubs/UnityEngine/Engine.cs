@@ -38,7 +38,6 @@ namespace UnityEngine
 
 		/// <summary>Errors thrown by scripts, logged and skipped as Unity's console does.</summary>
 		public static readonly List<string> Errors = new List<string>();
-		public static Action<string> OnError;
 		/// <summary>Addresses handed to Application.OpenURL.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 
@@ -370,7 +369,6 @@ namespace UnityEngine
 		internal static void Error(string message)
 		{
 			Errors.Add(message);
-			if (OnError != null) OnError(message);
 		}
 	}
 }

@@ -49,10 +49,10 @@ namespace UnityEngine
 	{
 		const float Skin = 0.08f;
 		const float StepOffset = 0.3f;
+		const float Radius = 0.5f;
 
 		public Vector3 center;
 		public float height = 2f;
-		public float radius = 0.5f;
 
 		public bool isGrounded { get; private set; }
 
@@ -60,7 +60,7 @@ namespace UnityEngine
 		{
 			Vector3 c = transform.TransformPoint(center);
 			Vector3 s = transform.lossyScale;
-			Vector3 half = new Vector3(Math.Abs(radius * s.x), Math.Abs(height * s.y) / 2, Math.Abs(radius * s.z));
+			Vector3 half = new Vector3(Math.Abs(Radius * s.x), Math.Abs(height * s.y) / 2, Math.Abs(Radius * s.z));
 			min = c - half;
 			max = c + half;
 		}

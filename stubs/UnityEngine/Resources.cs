@@ -9,21 +9,17 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		/// <summary>The folder that Load reads; by default Resources beside the program.</summary>
-		public static string path = Path.Combine(AppContext.BaseDirectory, "Resources");
+		/// <summary>The folder that Load reads: Resources beside the program.</summary>
+		static readonly string path = Path.Combine(AppContext.BaseDirectory, "Resources");
 
-		public static Object Load(string name) { return Load(name, null); }
-
-		/// <summary>With a type, a file whose extension says nothing of it comes back as a blank asset of that type.</summary>
-		public static Object Load(string name, Type type)
+		public static Object Load(string name)
 		{
-			if (loaded.TryGetValue(name, out Object asset) && (type == null || type.IsInstanceOfType(asset))) return asset;
+			if (loaded.TryGetValue(name, out Object asset)) return asset;
 			string dir = Path.Combine(path, Path.GetDirectoryName(name) ?? "");
 			if (!Directory.Exists(dir)) return null;
 			string file = Array.Find(Directory.GetFiles(dir), f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(name));
 			if (file == null) return null;
 			asset = Create(Path.GetExtension(file).TrimStart('.'), file);
-			if (type != null && !type.IsInstanceOfType(asset)) asset = (Object)Activator.CreateInstance(type);
 			asset.name = Path.GetFileName(name);
 			loaded[name] = asset;
 			return asset;

@@ -37,7 +37,7 @@ public class iTween : MonoBehaviour {
 		tween.lookTime = args.ContainsKey("lookTime") ? Convert.ToSingle(args["lookTime"]) : 0f;
 		tween.orientToPath = args.ContainsKey("orientToPath") && (bool)args["orientToPath"];
 		object ease = args["easeType"];
-		tween.easeType = ease is string ? (EaseType)Enum.Parse(typeof(EaseType), (string)ease, true) : ease == null ? EaseType.linear : (EaseType)ease;
+		tween.easeType = ease == null ? EaseType.linear : (EaseType)ease;
 		tween.elapsed = 0f;
 		tween.enabled = true;
 	}
