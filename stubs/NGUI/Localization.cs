@@ -45,15 +45,6 @@ public class Localization : MonoBehaviour {
 			fonts[1] = (UIFont)Resources.Load("Fonts/Title");
 			fonts[2] = (UIFont)Resources.Load("Fonts/Menu");
 		}
-
-		// SetFont and ButtonLabelSize (game scripts, known here by name) size their labels in OnEnable, so the shown ones are turned off and on again.
-		foreach (MonoBehaviour label in Engine.FindAll<MonoBehaviour>()) {
-			string type = label.GetType().Name;
-			if ((type == "SetFont" || type == "ButtonLabelSize") && label.enabled) {
-				label.enabled = false;
-				label.enabled = true;
-			}
-		}
 		yield break;
 	}
 }
