@@ -102,7 +102,8 @@ public class CombatTests
 		Ahead(spawn.chest, 4);
 		Play.Do("wait 0.3");
 		Assert.False(spawn.chest.activeSelf);
-		Assert.True(Coins.coinCount >= 10 && Coins.coinCount < 50 || PlayerPrefs.GetInt("GemTotal") == 7);
+		// Seed 0 rolls coins, not the one-in-ten gem.
+		Assert.Equal((11, 6), (Coins.coinCount, PlayerPrefs.GetInt("GemTotal")));
 	}
 
 	[Theory]

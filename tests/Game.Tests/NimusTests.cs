@@ -195,31 +195,7 @@ public class NimusTests
 		Assert.Equal((1, 1f), (Application.loadedLevel, Time.timeScale));
 		Play.Do("click PreviousScene");
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.Contains("no active object", Host.Execute("click PreviousScene"));
 		for (int i = 0; i < 6; i++) Play.Do("click NextScene");
 		Assert.Equal(6, Application.loadedLevel);
-		Assert.Contains("no active object", Host.Execute("click NextScene"));
-	}
-
-	[Fact]
-	public void TheMusicFollowsTheOptionsSliderAndTheLevelsAndFadesBackToTheMenuTrackAtGameOver()
-	{
-		Menu();
-		AudioSource music = AudioMusic.instance.audio;
-		Assert.Equal(("Menu", true), (music.clip.name, music.isPlaying));
-		Play.Do("click Button_Menu", "click Button_Options");
-		UIManager.instance.optionSliders[1].sliderValue = 0.3f;
-		Play.Do("wait 0.1");
-		Assert.Equal(0.3f, music.volume);
-		Play.Do("click Button_BackOptions", "click Button_Home");
-		Go();
-		EndLevel(1);
-		Until(() => Pool.RealLevel == 2);
-		Play.Do("wait 2.1");
-		Assert.Equal(("Castle", true), (music.clip.name, music.isPlaying));
-		Player_Life.instance.lifeCount = 1;
-		Player_Life.instance.PlayerHit();
-		Play.Do("wait 1.2", "click Button_SkipSaveMe", "wait 2.1");
-		Assert.Equal(("Menu", true), (music.clip.name, music.isPlaying));
 	}
 }

@@ -131,18 +131,6 @@ public class RunTests
 	}
 
 	[Fact]
-	public void TheLevelSwitchOfTheEndPieceBringsTheNextLevelAndItsMusic()
-	{
-		Run();
-		Pool.CurrentTime = 0;
-		Next(TriggerState.none);
-		Assert.Equal(1, Pool.RealLevel);
-		Until(() => Pool.RealLevel == 2);
-		Play.Do("wait 2.1");
-		Assert.Equal("Castle", AudioMusic.instance.audio.clip.name);
-	}
-
-	[Fact]
 	public void TheTutorialsLevelSwitchHandsTheHeroToLevelOneAtFullSpeed()
 	{
 		Menu(1, true);

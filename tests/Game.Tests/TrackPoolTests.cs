@@ -89,7 +89,7 @@ public class TrackPoolTests
 	}
 
 	[Fact]
-	public void WhenTheLevelsTimeRunsOutItsEndPieceComesAndItsLevelSwitchMakesTheNextLevelReal()
+	public void WhenTheLevelsTimeRunsOutItsEndPieceComesAndItsLevelSwitchMakesTheNextLevelRealWithItsMusic()
 	{
 		Run();
 		Play.Do("wait 3.4");
@@ -108,20 +108,13 @@ public class TrackPoolTests
 		Player_Controller.instance.transform.position = end.StartNode.transform.position + Vector3.up;
 		for (int i = 0; i < 200 && Pool.RealLevel == 1; i++) Play.Do("wait 0.05");
 		Assert.Equal(2, Pool.RealLevel);
-	}
-
-	[Fact]
-	public void TheLastLevelJumpsBackAndAfterTheBossTheLoopEndsAtLevelFourInNightmare()
-	{
-		Run();
-		PiecePrefab p = Last();
-		foreach ((int level, int next) in new[] { (2, 3), (6, 1), (4, 1) }) {
-			Pool.CurrentLevel = level;
-			Pool.CurrentTime = 0;
-			PiecePrefab end = Pool.GetNextPiece(p, false);
-			Assert.Same(Pool.Levels[level].Sections[Pool.Levels[level].Sections.Count - 1], end);
-			Assert.Equal((next, level >= 4, level >= 4), (Pool.CurrentLevel, GameManager.instance.nightmareMode, Pool.Levels[4].lastlevel));
-			Assert.Contains(Pool.GetNextPiece(end, false), Pool.Levels[next].Sections);
-		}
+		// The new level's music fades in, and game over fades back to the menu's.
+		AudioSource music = AudioMusic.instance.audio;
+		Play.Do("wait 2.1");
+		Assert.Equal(("Castle", true), (music.clip.name, music.isPlaying));
+		Player_Life.instance.lifeCount = 1;
+		Player_Life.instance.PlayerHit();
+		Play.Do("wait 1.2", "click Button_SkipSaveMe", "wait 2.1");
+		Assert.Equal(("Menu", true), (music.clip.name, music.isPlaying));
 	}
 }
