@@ -72,6 +72,7 @@ public class Camera_IntroFlyBy: MonoBehaviour
 		
 		Camera.main.farClipPlane=55;
 		GameCenterAchievements.instance.SubmitAchievements();
+		canEndIntro=false;
 	}
 
 	private void LateUpdate()

@@ -44,6 +44,14 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AfterTheFlyByEndsByItselfATouchInAMenuLeavesTheWorldHidden()
+	{
+		Menu(1, 0);
+		Play.Do("tap");
+		Assert.Equal(0f, Camera.main.farClipPlane);
+	}
+
+	[Fact]
 	public void GameOverButtonsLeadToTheMenu()
 	{
 		Start(2, 0, ("Tutorial", 1), ("Experience_Sting", 0.99f));
