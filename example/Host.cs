@@ -56,6 +56,15 @@ public static class Host
 				Gesture.MultiTap(count);
 				Engine.Step();
 				break;
+			case "slide":
+				string[] slide = arg.Split(' ');
+				GameObject handle = Find(slide[0]);
+				UISlider slider = handle != null ? handle.GetComponent<UISlider>() : null;
+				if (slider == null || slide.Length < 2) return "slide NAME VALUE, NAME an active slider\n";
+				// As NGUI's drag: the value, 0 to 1; the game reads it itself.
+				slider.sliderValue = Mathf.Clamp(Number(slide[1]), 0f, 1f);
+				Engine.Step();
+				break;
 			case "tilt":
 				Input.SetAcceleration(new Vector3(Number(arg), 0, 0));
 				break;
@@ -82,7 +91,7 @@ public static class Host
 				PlayerPrefs.Save();
 				return null;
 			default:
-				return "commands: click NAME, swipe up|down|left|right, tap, doubletap, tilt X, key escape, background, foreground, wait SECONDS, show, prefs, quit\n";
+				return "commands: click NAME, slide NAME VALUE, swipe up|down|left|right, tap, doubletap, tilt X, key escape, background, foreground, wait SECONDS, show, prefs, quit\n";
 		}
 		PlayerPrefs.Save();
 		for (; requestsShown < HualeFacade.requests.Count; requestsShown++) output.AppendLine("[publisher] " + HualeFacade.requests[requestsShown]);
@@ -109,6 +118,8 @@ public static class Host
 		return value;
 	}
 
+	static string Text(float value) { return value.ToString("0.###", CultureInfo.InvariantCulture); }
+
 	/// <summary>The scene, the hero, the run's numbers, the open panels and the visible labels.</summary>
 	public static string Show()
 	{
@@ -121,6 +132,11 @@ public static class Host
 		if (ScoreManager.instance != null) s.AppendLine("score " + (int)ScoreManager.instance.score);
 		if (CoinManager.instance != null) s.AppendLine("coins " + CoinManager.instance.coinCount + " (total " + CoinManager.instance.coinTotal + "), gems " + CoinManager.instance.gemCount);
 		if (TrackPool.instance != null) s.AppendLine("level " + TrackPool.instance.RealLevel);
+		if (AudioMusic.instance != null) {
+			AudioSource music = AudioMusic.instance.audio;
+			List<string> sliders = Engine.FindAll<UISlider>().FindAll(x => x.enabled).ConvertAll(x => x.name + " " + Text(x.sliderValue));
+			s.AppendLine("music " + (music.clip != null ? music.clip.name : "none") + (music.isPlaying ? " playing" : " stopped") + " at " + Text(music.volume) + ", sound at " + Text(AudioSound.instance.audio.volume) + "; sliders: " + string.Join(", ", sliders));
+		}
 		List<string> panels = new List<string>();
 		foreach (Transform t in Engine.FindAll<Transform>()) {
 			if (t.name.StartsWith("UI_") || t.name.StartsWith("Panel")) panels.Add(t.name);

@@ -58,7 +58,6 @@ public static partial class Scene
 		{ "UIManager.mainUIAssets", 6 },
 		{ "UIManager.mainUIPanels", 2 },
 		{ "UIManager.newGameAssets", 4 },
-		{ "UIManager.optionSliders", 3 },
 		{ "UIManager.optionsPanels", 2 },
 		{ "UIManager.pauseButtons", 2 },
 		{ "UIManager.pauseUIPanel", 4 },

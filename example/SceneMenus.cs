@@ -227,7 +227,7 @@ public static partial class Scene
 		ui.checkBoxGraphics = Make<UICheckbox>("Checkbox_Graphics", settings);
 		ui.checkBox.gameObject.AddComponent<Options_UI>();
 		ui.checkBoxGraphics.gameObject.AddComponent<Options_UI>();
-		ui.optionSliders = Many<UISlider>("optionSliders", settings, 3);
+		ui.optionSliders = new[] { Make<UISlider>("Slider_Sensitivity", settings), Make<UISlider>("Slider_Music", settings), Make<UISlider>("Slider_Sound", settings) };
 		Buttons(settings, "Button_Credits", "Button_BackOptions");
 		Button("Button_BackCredits", ui.optionsPanels[1].Off());
 

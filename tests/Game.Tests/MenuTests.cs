@@ -160,11 +160,10 @@ public class MenuTests
 		Menu(1, 0);
 		Play.Do("click Button_Options", "click Checkbox_Tutorial", "click Checkbox_Graphics", "click Button_Credits");
 		Assert.Equal(("UI_Options, Panel_Credits", false, false, 0), (Panels(), GameManager.instance.tutorial, GameManager.instance.particleFX, PlayerPrefs.GetInt("ParticleFX")));
-		Play.Do("click Button_BackCredits");
-		UIManager.instance.optionSliders[0].sliderValue = 0.7f;
-		UIManager.instance.optionSliders[2].sliderValue = 0.3f;
-		Play.Do("wait 0.1", "click Button_BackOptions", "click Button_Home", "click Button_Play", "wait 3");
-		Assert.Equal((0.7f, 1f, 0.3f), (PlayerPrefs.GetFloat("Sensitivity"), PlayerPrefs.GetFloat("MusicVolume"), PlayerPrefs.GetFloat("SoundVolume")));
+		Play.Do("click Button_BackCredits", "slide Slider_Sensitivity 0.7", "slide Slider_Music 0.2", "slide Slider_Sound 0.3");
+		Assert.Equal(0.2f, AudioMusic.instance.audio.volume);
+		Play.Do("click Button_BackOptions", "click Button_Home", "click Button_Play", "wait 3");
+		Assert.Equal((0.7f, 0.2f, 0.3f), (PlayerPrefs.GetFloat("Sensitivity"), PlayerPrefs.GetFloat("MusicVolume"), PlayerPrefs.GetFloat("SoundVolume")));
 		Assert.Equal((0.7f, 0.3f), (Player_Controller.instance.sensitivity, AudioSound.instance.audio.volume));
 		Assert.False(GameObject.Find("ShadowManager").GetComponent<ShadowVolumeRenderer>().enabled);
 		Assert.Equal(1, TrackPool.instance.RealLevel);
