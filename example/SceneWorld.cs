@@ -139,7 +139,7 @@ public static partial class Scene
 		if (type == TriggerState.none) {
 			Box(Make("Floor", go).At(0, -0.5f, 30), 12, 1, 60, false);
 			piece.EndNode = Make("EndNode", go).At(0, 0, 60);
-			Box(Make("DeactivateTrigger", go).At(0, 1, 56), 12, 6, 2, true).gameObject.AddComponent<DeactivateTrigger>().nimus = nimus;
+			Box(Make("DeactivateTrigger", go).At(0, 4, 56), 12, 12, 2, true).gameObject.AddComponent<DeactivateTrigger>().nimus = nimus;
 		} else {
 			bool fork = type == TriggerState.turnLeftOrRight;
 			float side = type == TriggerState.turnRight ? 1 : -1, exit = fork ? 6 : 30;
@@ -159,8 +159,8 @@ public static partial class Scene
 			cliff.layer = 10;
 			Box(cliff, 12, 6, 4, true);
 			cliff.AddComponent<DeathObstacle>().dot = DeathObstacleType.Cliff;
-			GameObject recycle = Make("DeactivateTrigger", go).At(fork ? 0 : side * 26, 1, fork ? 61 : 60);
-			Box(recycle, fork ? 12 : 2, 6, fork ? 3 : 12, true);
+			GameObject recycle = Make("DeactivateTrigger", go).At(fork ? 0 : side * 26, 4, fork ? 61 : 60);
+			Box(recycle, fork ? 12 : 2, 12, fork ? 3 : 12, true);
 			recycle.AddComponent<DeactivateTrigger>().nimus = nimus;
 		}
 		piece.reviveLookAt = Make("ReviveLookAt", go).At(0, 0, 10).transform;
