@@ -23,6 +23,8 @@ public class TrackPool : MonoBehaviour {
 	
 	private int tutorialPiece;
 	private bool levelStart;
+	// The pieces the right branches being laid still need.
+	private int owed;
 	
 	void Awake(){
 		instance = this;
@@ -143,6 +145,13 @@ public class TrackPool : MonoBehaviour {
 				free.Add(level.Sections[i]);
 			}
 		}
+		// A fork only when enough other pieces are free for its right branch and the branches it is laid in.
+		if(branch){
+			owed--;
+		}
+		if(free.Count < 5 + owed){
+			free.RemoveAll(p => p.type == TriggerState.turnLeftOrRight);
+		}
 		if(free.Count == 0){
 			return null;
 		}
@@ -190,6 +199,7 @@ public class TrackPool : MonoBehaviour {
 		// right from EndRightNode.
 		if(piece.type == TriggerState.turnLeftOrRight){
 			piece.NextPathRight = null;
+			owed += 4;
 			PiecePrefab right = Draw(true);
 			if(right != null){
 				Lay(right, piece.EndRightNode.transform.position, yaw + 90f);
