@@ -252,6 +252,28 @@ public class RunTests
 		Assert.Equal((3, "Running", "panels: UI_Game"), (PlayerPrefs.GetInt("TotalGames"), Hero.state, Panels()));
 	}
 
+	[Fact]
+	public void ALongRunThatJumpsThroughTheRecycleTriggersAndTurnsAtEveryCornerLeavesNoPieceBehindOutOfThePool()
+	{
+		Run();
+		PiecePrefab on = null;
+		bool jumped = false, turning = false, right = false;
+		for (int i = 0; i < 8000 && Pool.RealLevel < 5; i++) {
+			if (Hero.current_piece != on) (on, jumped) = (Hero.current_piece, false);
+			if (Hero.inTurn && !turning) {
+				right = !right;
+				Play.Do("swipe " + (on.type == TriggerState.turnRight || on.type == TriggerState.turnLeftOrRight && right ? "right" : "left"));
+			} else if (!jumped && on.type == TriggerState.none && !on.name.Contains("End") && On(on).along > 44) {
+				jumped = true;
+				Play.Do("swipe up");
+			}
+			turning = Hero.inTurn;
+			Play.Do("wait 0.05");
+		}
+		Assert.Equal(5, Pool.RealLevel);
+		for (int level = 1; level < 4; level++) Assert.All(Pool.Levels[level].Sections, p => Assert.False(p.gameObject.activeSelf));
+	}
+
 	/// <summary>Lays a piece of this type after the hero's piece in place of the chain ahead, with the named obstacle up.</summary>
 	static PiecePrefab Next(TriggerState type, string obstacle = null)
 	{
