@@ -32,7 +32,7 @@ public class ParticleFXToggle : MonoBehaviour {
 			else
 			{
 				// With effects on, every child is re-enabled.
-				Transform[] particles = GetComponentsInChildren<Transform>();
+				Transform[] particles = GetComponentsInChildren<Transform>(true);
 				
 				foreach (Transform pFX in particles)
 				{

@@ -133,6 +133,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return owner.GetComponentsInChildren<T>(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component { return owner.GetComponentsInChildren<T>(includeInactive); }
 
 		public Animation animation { get { return owner.animation; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
