@@ -166,6 +166,10 @@ public static partial class Scene
 			laser.AddComponent<Animation>().defaultState = "LaserSweep";
 			laser.AddComponent<Laser>();
 			Make<Renderer>("Glow", laser);
+			// The laser's force field hums as the hero comes near.
+			GameObject field = Make("ForceField", piece.gameObject).At(0, 3, 30);
+			field.AddComponent<AudioSource>().clip = new AudioClip { name = "ForceField" };
+			field.AddComponent<ForceField>();
 			piece.gameObject.SetActive(true);
 			five.Sections.Add(piece);
 		}
@@ -191,6 +195,7 @@ public static partial class Scene
 		cutscene.playerStart = Make("PlayerStart", scenery).transform;
 		cutscene.nimus = Make("NimusCutscene", scenery).At(0, 0, 20);
 		cutscene.animatedNimus = cutscene.nimus.AddComponent<Animation>();
+		cutscene.nimus.AddComponent<StaggerSpeed>();
 		cutscene.cameras = new Camera[4];
 		for (int i = 0; i < 4; i++) cutscene.cameras[i] = Make<Camera>("CutsceneCamera" + i, scenery);
 		cutscene.cameras[0].gameObject.At(0, 3, -8);

@@ -48,8 +48,12 @@ public static partial class Scene
 		GameObject kill = Make("KillTrigger", go, "KillTrigger").At(0, 1, 3);
 		Box(kill, 12, 4, 8, true);
 		kill.AddComponent<KillTrigger>().deathTrigger = enemy.enemyTrigger;
-		// The golem charges at a point down the track, not at the hero.
-		if (kind == "Golem") enemy.lookAt = Make("GolemTarget", piece.gameObject).At(0, 0, 0).transform;
+		// The golem charges at a point down the track, not at the hero; his charge steps sound.
+		if (kind == "Golem") {
+			enemy.lookAt = Make("GolemTarget", piece.gameObject).At(0, 0, 0).transform;
+			enemy.enemy.gameObject.AddComponent<GolemFootsteps>();
+			enemy.enemy["GolemCharge"].clip.AddEvent(new AnimationEvent { functionName = "PlayFootstep", time = 0.5f });
+		}
 		if (kind == "ClockGnome") go.AddComponent<EnemyFX>();
 		return go;
 	}

@@ -10,7 +10,8 @@ public static partial class Scene
 	/// <summary>Scene 1's world: managers, the hero, Nimus, cameras and the pooled track.</summary>
 	static void World()
 	{
-		foreach (System.Type t in new[] { typeof(GameManager), typeof(CoinManager), typeof(ScoreManager), typeof(RageManager), typeof(StatsManager), typeof(XPManager), typeof(AudioSound), typeof(AudioMusic), typeof(NimusBattleManager), typeof(CutsceneManager) }) {
+		// GarbageCollectManager is internal to the game, so it is found by name.
+		foreach (System.Type t in new[] { typeof(GameManager), typeof(CoinManager), typeof(ScoreManager), typeof(RageManager), typeof(StatsManager), typeof(XPManager), typeof(AudioSound), typeof(AudioMusic), typeof(NimusBattleManager), typeof(CutsceneManager), typeof(GameManager).Assembly.GetType("GarbageCollectManager") }) {
 			Make(t.Name).AddComponent(t);
 		}
 		GameObject.Find("AudioMusic").AddComponent<AudioSource>();
@@ -34,10 +35,13 @@ public static partial class Scene
 
 		GameObject cam = Make("Main Camera", null, "MainCamera").At(0, 7, -60);
 		cam.AddComponent<Camera>();
+		Make<SkyboxRotation>("Skybox", cam);
 		cam.AddComponent<Camera_FollowPlayer>().target = player.transform.GetChild(0);
 		GameObject dragon = Make("DragonIntro").At(0, 20, -40);
-		Make<Animation>("Dragon", dragon);
+		Make<Animation>("Dragon", dragon).gameObject.AddComponent<FlapWings>();
 		cam.AddComponent<Camera_IntroFlyBy>().dragon = dragon.AddComponent<DragonController>();
+		// The fly-by passes it; its camera (MainCamera) starts the skull, the hero never does.
+		Skull("SkullParticle_Intro", null).At(40, 20, -200);
 
 		nimus = Make("Nimus1", null, "Nimus").At(0, 2, -100);
 		nimus.AddComponent<CharacterController>().center = new Vector3(0, 1, 0);
@@ -66,16 +70,19 @@ public static partial class Scene
 		TrackPool pool = Make<TrackPool>("TrackPool");
 		pool.sun = Make<Light>("Sun");
 		Track(pool);
+		// The water of the forest and the swamp, under the track wherever the camera goes.
+		pool.Levels[1].water = pool.Levels[3].water = Make<Water>("Water").gameObject.Off();
 	}
 
 	// What the pieces carry beyond their floor, nodes and turns; each part of the game adds its own,
-	// in its own file: obstacles and jump triggers, pickups, enemies, the tutorial's steps, and the
-	// boss levels with Nimus.
+	// in its own file: obstacles and jump triggers, pickups, enemies, the tutorial's steps, the
+	// boss levels with Nimus, and the scenery.
 	static partial void Obstacles(PiecePrefab piece, int level);
 	static partial void Pickups(PiecePrefab piece, int level);
 	static partial void Enemies(PiecePrefab piece, int level);
 	static partial void Tutorial(LevelPool tutorial);
 	static partial void Bosses(TrackPool pool);
+	static partial void Scenery(PiecePrefab piece, int level);
 
 	static void Paths(Dictionary<string, Vector3[]> paths)
 	{
@@ -118,6 +125,7 @@ public static partial class Scene
 				Obstacles(piece, level);
 				Pickups(piece, level);
 				Enemies(piece, level);
+				Scenery(piece, level);
 			}
 		}
 		Tutorial(pool.Levels[0]);

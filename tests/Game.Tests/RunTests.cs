@@ -16,13 +16,13 @@ public class RunTests
 		Play.Do("wait 11");
 	}
 
-	/// <summary>A run just handed to the hero, on the start piece, with no obstacle or enemy on any piece.</summary>
+	/// <summary>A run just handed to the hero, on the start piece, with no obstacle, enemy, rope, tree or state changer on any piece.</summary>
 	static void Run(int lives = 1, params (string, object)[] more)
 	{
 		Menu(lives, false, more);
 		Play.Do("click Button_Play", "wait 4.6");
 		foreach (PiecePrefab p in Engine.FindAll<PiecePrefab>(true)) {
-			foreach (List<GameObject> list in new[] { p.Obstacles, p.Enemies }) {
+			foreach (List<GameObject> list in new[] { p.Obstacles, p.Enemies, p.DecorationsOnTrack }) {
 				foreach (GameObject g in list) g.SetActive(false);
 				list.Clear();
 			}

@@ -22,7 +22,7 @@ public class ServicesTests
 	{
 		Start();
 		string[] asked = Asked("click Button_Menu", "click Button_Store", "click Button_Tournaments", "click Button_Armor", "click Button_UpgradeArmor", "click Button_UpgradeArmorYes",
-			"click Button_BackArmorUpgrade", "click Button_BackArmor", "click Button_PlayGameFromMenu", "wait 9", "click Button_GemRevive", "click Button_BuyIAP");
+			"click Button_BackArmorUpgrade", "click Button_BackArmor", "click Button_PlayGameFromMenu", "wait 11", "click Button_GemRevive", "click Button_BuyIAP");
 		Assert.Equal(4, asked.Count(r => r == "ShowFreeCoin"));
 		Assert.Equal(0, CoinManager.instance.gemCount);
 
@@ -64,7 +64,7 @@ public class ServicesTests
 
 		Play.Do("click Button_Play");
 		StatsManager.instance.killCount = 1;
-		Play.Do("wait 9", "click Button_SkipSaveMe");
+		Play.Do("wait 11", "click Button_SkipSaveMe");
 		Assert.Equal("Achievement_10Kills", PlayerPrefs.GetString("Achievement_10Kills"));
 		Play.Do("wait 8", "click Button_RunAgain", "wait 30", "click Button_MenuGameOver");
 		Assert.Single(HualeFacade.requests, r => r.StartsWith("UnlockAchievement"));

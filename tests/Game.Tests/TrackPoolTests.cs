@@ -106,6 +106,7 @@ public class TrackPoolTests
 		Player_Controller.instance.current_piece = end;
 		Player_Controller.instance.node = 0;
 		Player_Controller.instance.transform.position = end.StartNode.transform.position + Vector3.up;
+		Player_Controller.instance.transform.rotation = end.transform.rotation;
 		for (int i = 0; i < 200 && Pool.RealLevel == 1; i++) Play.Do("wait 0.05");
 		Assert.Equal(2, Pool.RealLevel);
 		// The new level's music fades in, and game over fades back to the menu's.
