@@ -131,6 +131,38 @@ public class RunTests
 	}
 
 	[Fact]
+	public void AJumpIntoARopeSwingsTheHeroAndCountsTheSwingAGroundedPassDoesNot()
+	{
+		Run();
+		PiecePrefab piece = Next(TriggerState.none, "Rope");
+		Until(() => On(piece).along > 36);
+		Play.Do("swipe up");
+		Until(() => Hero.state == "RopeSwing");
+		Assert.Equal(1, StatsManager.instance.swingCount);
+		Play.Do("wait 0.5");
+		Assert.Equal(("RopeSwing", "RopeNode"), (Hero.state, Hero.transform.parent.name));
+		Until(() => Hero.state == "Running" && Hero.character_controller.isGrounded);
+		Assert.Null(Hero.transform.parent);
+		piece = Next(TriggerState.none, "Rope");
+		Until(() => On(piece).along > 56);
+		Assert.Equal(("Running", 1), (Hero.state, StatsManager.instance.swingCount));
+	}
+
+	[Fact]
+	public void EffectsSwitchedOffAndOnAgainComeBackOnAPieceLaidAgain()
+	{
+		string[] effects = { "click Button_Options", "click Checkbox_Graphics", "click Button_BackOptions" };
+		Menu(1, false);
+		Play.Do(["click Button_Menu", .. effects, "click Button_Home", "click Button_Play", "wait 4.6"]);
+		PiecePrefab piece = Next(TriggerState.none);
+		Func<string, GameObject> child = name => Array.Find(piece.GetComponentsInChildren<Transform>(true), t => t.name == name).gameObject;
+		Assert.Equal((false, false), (child("Waterfall").activeSelf, child("flame").activeSelf));
+		Play.Do(["key escape", "click Button_MenuPause", "click Button_YesMenu", .. effects, "click Button_PlayGameFromMenu", "wait 4.6"]);
+		while (Next(TriggerState.none) != piece) { }
+		Assert.Equal((true, true), (child("Waterfall").activeInHierarchy, child("flame").activeInHierarchy));
+	}
+
+	[Fact]
 	public void TheTutorialsLevelSwitchHandsTheHeroToLevelOneAtFullSpeed()
 	{
 		Menu(1, true);
