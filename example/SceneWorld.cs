@@ -118,8 +118,8 @@ public static partial class Scene
 			if (level != 0) l.Sections[0].transform.localScale = new Vector3(1, 1, 3);
 			PiecePrefab end = level == 0 ? l.Sections[l.Sections.Count - 1] : Piece(names[level] + "_End", holder, TriggerState.none);
 			if (level != 0) l.Sections.Add(end);
-			GameObject levelSwitch = Make(level == 0 ? "LevelSwitch_Tutorial" : "LevelSwitch", end.gameObject, "LevelSwitch").At(0, 1, 58);
-			Box(levelSwitch, 12, 6, 2, true);
+			GameObject levelSwitch = Make(level == 0 ? "LevelSwitch_Tutorial" : "LevelSwitch", end.gameObject, "LevelSwitch").At(0, 4, 58);
+			Box(levelSwitch, 12, 12, 2, true);
 			foreach (PiecePrefab piece in l.Sections) {
 				if (level == 0 || piece.type != TriggerState.none || piece == l.Sections[0] || piece == end) continue;
 				Obstacles(piece, level);
@@ -160,12 +160,12 @@ public static partial class Scene
 			// A fork's node 1 is where its branches part: a right swipe heads there, then takes the right branch.
 			if (fork) piece.PathCurved.RemoveRange(1, 2);
 			if (fork) piece.EndRightNode = Make("EndRightNode", go).At(exit, 0, 60);
-			GameObject turn = Make("90DegreeTurn", go, "90DegreeTurn").At(0, 1, 58);
-			Box(turn, 12, 6, 20, true);
+			GameObject turn = Make("90DegreeTurn", go, "90DegreeTurn").At(0, 4, 58);
+			Box(turn, 12, 12, 20, true);
 			turn.AddComponent<Turn90Degrees>().tState = type;
-			GameObject cliff = Make("Cliff", go, "DeathObstacle").At(0, 1, 70);
+			GameObject cliff = Make("Cliff", go, "DeathObstacle").At(0, 4, 70);
 			cliff.layer = 10;
-			Box(cliff, 12, 6, 4, true);
+			Box(cliff, 12, 12, 4, true);
 			cliff.AddComponent<DeathObstacle>().dot = DeathObstacleType.Cliff;
 			GameObject recycle = Make("DeactivateTrigger", go).At(fork ? 0 : side * 26, 4, fork ? 61 : 60);
 			Box(recycle, fork ? 12 : 2, 12, fork ? 3 : 12, true);

@@ -37,7 +37,7 @@ public class RunTests
 		Assert.Equal((1, "IntroForward"), (PlayerPrefs.GetInt("TotalGames"), Hero.state));
 		Play.Do("wait 3.5");
 		Assert.Equal(("Running", 30f), (Hero.state, Hero.running_speed));
-		Assert.Equal("panels: UI_Game", Panels());
+		Assert.Equal("panels: UI_Game", Play.Panels());
 		Play.Do("wait 2");
 		Assert.InRange(Hero.running_speed, 40f, 40.1f);
 	}
@@ -207,7 +207,7 @@ public class RunTests
 			Assert.Equal(end == "Cliff", Hero.transform.position.y < piece.StartNode.transform.position.y - 5);
 			Play.Do("wait 0.6");
 			Assert.Equal("Idle", Hero.state);
-			Assert.Contains("Panel_Revive", Panels());
+			Assert.Contains("Panel_Revive", Play.Panels());
 		}
 	}
 
@@ -222,9 +222,9 @@ public class RunTests
 			Next(TriggerState.none, "DeathWall");
 			Until(() => Pool.Frozen);
 			Play.Do("wait 1.1");
-			Assert.Contains("Panel_Revive", Panels());
+			Assert.Contains("Panel_Revive", Play.Panels());
 			Play.Do("wait 5");
-			Assert.Contains("Panel_Results", Panels());
+			Assert.Contains("Panel_Results", Play.Panels());
 			Play.Do("wait 1");
 			int score = ScoreManager.instance.endScore;
 			Assert.Equal((2, 6, 17, 7, 7, score), (PlayerPrefs.GetInt("MostKills"), PlayerPrefs.GetInt("TotalKills"), PlayerPrefs.GetInt("CoinTotal"), PlayerPrefs.GetInt("MostCoins"), PlayerPrefs.GetInt("TotalCoinsStat"), PlayerPrefs.GetInt("ChallengeScore")));
@@ -263,7 +263,7 @@ public class RunTests
 			Play.Do("wait 1");
 			Assert.Equal(0.0001f, Time.timeScale);
 			Assert.Equal(at.z, Hero.transform.position.z, 1);
-			Assert.Contains("Panel_Pause", Panels());
+			Assert.Contains("Panel_Pause", Play.Panels());
 			Play.Do("click Button_Resume", "wait 2");
 			Assert.Equal("1", GameObject.Find("countDownNumber").GetComponent<UILabel>().text);
 			Play.Do("wait 1.2");
@@ -276,12 +276,12 @@ public class RunTests
 	{
 		Run();
 		Play.Do("click Button_Pause", "click Button_MenuPause", "click Button_YesMenu", "wait 2");
-		Assert.Equal("panels: UI_Menu", Panels());
+		Assert.Equal("panels: UI_Menu", Play.Panels());
 		Assert.Equal(("Idle", new Vector3(0, 3, -125), 1f), (Hero.state, Hero.transform.position, Time.timeScale));
 		Play.Do("click Button_PlayGameFromMenu", "wait 4.6");
 		Assert.Equal((2, "Running"), (PlayerPrefs.GetInt("TotalGames"), Hero.state));
 		Play.Do("click Button_Pause", "click Button_Restart", "click Button_YesRestart", "wait 4.6");
-		Assert.Equal((3, "Running", "panels: UI_Game"), (PlayerPrefs.GetInt("TotalGames"), Hero.state, Panels()));
+		Assert.Equal((3, "Running", "panels: UI_Game"), (PlayerPrefs.GetInt("TotalGames"), Hero.state, Play.Panels()));
 	}
 
 	[Fact]
@@ -295,7 +295,7 @@ public class RunTests
 			if (Hero.inTurn && !turning) {
 				right = !right;
 				Play.Do("swipe " + (on.type == TriggerState.turnRight || on.type == TriggerState.turnLeftOrRight && right ? "right" : "left"));
-			} else if (!jumped && on.type == TriggerState.none && !on.name.Contains("End") && On(on).along > 44) {
+			} else if (!jumped && On(on).along > 44) {
 				jumped = true;
 				Play.Do("swipe up");
 			}
@@ -340,5 +340,4 @@ public class RunTests
 		Assert.True(done());
 	}
 
-	static string Panels() { return Array.Find(Host.Show().Split('\n'), l => l.StartsWith("panels: ")); }
 }
