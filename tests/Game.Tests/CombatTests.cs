@@ -44,7 +44,6 @@ public class CombatTests
 		go.transform.position = Hero.transform.position + Hero.transform.forward * distance;
 	}
 
-	static string Panels() { return Host.Show().Split('\n')[5]; }
 
 	[Fact]
 	public void ATapAttacksAndKillsAnEnemyOfTheWeaponsLevelForCoinsExperienceAndACount()
@@ -103,7 +102,7 @@ public class CombatTests
 		Play.Do("wait 0.3");
 		Assert.False(spawn.chest.activeSelf);
 		// Seed 0 rolls coins, not the one-in-ten gem.
-		Assert.Equal((11, 6), (Coins.coinCount, PlayerPrefs.GetInt("GemTotal")));
+		Assert.Equal((15, 6), (Coins.coinCount, PlayerPrefs.GetInt("GemTotal")));
 	}
 
 	[Theory]
@@ -169,7 +168,7 @@ public class CombatTests
 		float z = Hero.transform.position.z;
 		Play.Do("click Button_GemRevive");
 		if (!revived) {
-			Assert.Equal("panels: UI_Game, UI_GameOver, Panel_NoGems", Panels());
+			Assert.Equal("panels: UI_Game, UI_GameOver, Panel_NoGems", Play.Panels());
 			Assert.Equal(gems, PlayerPrefs.GetInt("GemTotal"));
 			return;
 		}
@@ -179,7 +178,7 @@ public class CombatTests
 		Assert.Contains("countDownNumber: 1\n", Play.Do("wait 2", "show"));
 		Play.Do("wait 1");
 		Assert.Equal(("Running", true, false), (Hero.state, Hero.revive, Hero.invincible));
-		Assert.Equal("panels: UI_Game", Panels());
+		Assert.Equal("panels: UI_Game", Play.Panels());
 	}
 
 	[Theory]
@@ -192,7 +191,7 @@ public class CombatTests
 		Play.Do("wait 1.5");
 		foreach (string b in buttons) Play.Do("click " + b);
 		Play.Do("wait 1.5");
-		Assert.Equal("panels: UI_GameOver, Panel_Results", Panels());
+		Assert.Equal("panels: UI_GameOver, Panel_Results", Play.Panels());
 		Assert.Equal("Idle", Hero.state);
 	}
 

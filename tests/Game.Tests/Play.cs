@@ -33,6 +33,9 @@ static class Play
 		return output.ToString();
 	}
 
+	/// <summary>The line of `show` that names the open panels.</summary>
+	public static string Panels() { return Array.Find(Host.Show().Split('\n'), l => l.StartsWith("panels: ")); }
+
 	/// <summary>The first launch's new game in scene 1: after the fly-by, the hero is chosen and walks to the menu.</summary>
 	public static void NewHero(string hero)
 	{
