@@ -25,6 +25,8 @@ public class iTween : MonoBehaviour {
 	//Moves from where the object is through each point of "path", in world space; replaces the object's last MoveTo
 	public static void MoveTo (GameObject target, Hashtable args) {
 		iTween tween = target.GetComponent<iTween>();
+		//Tweens of destroyed objects are let go
+		tweens.RemoveAll(t => t == null);
 		if (tween == null) {
 			tween = target.AddComponent<iTween>();
 			tweens.Add(tween);
