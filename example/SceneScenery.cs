@@ -4,7 +4,8 @@ public static partial class Scene
 {
 	/// <summary>
 	/// What stands on and beside a straight piece, one of each list a pass: on the track a rope
-	/// (caught only in a jump; it holds the hero at its node, above and ahead, for half its swing),
+	/// (caught only in a jump; it holds the hero at its node, above and ahead, for half its swing,
+	/// facing the piece's next path node, so it hangs well before the last one),
 	/// a tree that dips the camera, or a StateChanger that drops the hero into a fall; on the left
 	/// an effects holder, whose children ParticleFXToggle switches with the effects option (with
 	/// effects off it switches off the holder too, as it is among its own GetComponentsInChildren;
@@ -13,7 +14,7 @@ public static partial class Scene
 	/// </summary>
 	static partial void Scenery(PiecePrefab piece, int level)
 	{
-		GameObject rope = Make("Rope", piece.gameObject, "RopeTrigger").At(0, 4, 54);
+		GameObject rope = Make("Rope", piece.gameObject, "RopeTrigger").At(0, 4, 44);
 		Box(rope, 12, 8, 8, true);
 		RopeSwing swing = rope.AddComponent<RopeSwing>();
 		swing.ropeNode = Make("RopeNode", rope).At(0, 1, 4).transform;

@@ -135,7 +135,7 @@ public class RunTests
 	{
 		Run();
 		PiecePrefab piece = Next(TriggerState.none, "Rope");
-		Until(() => On(piece).along > 36);
+		Until(() => On(piece).along > 26);
 		Play.Do("swipe up");
 		Until(() => Hero.state == "RopeSwing");
 		Assert.Equal(1, StatsManager.instance.swingCount);
