@@ -23,9 +23,9 @@ public class Button_Collect : MonoBehaviour {
 		// and leaves the collider disabled.
 		switch(transform.parent.name) {
 		case "Challenge1":
-			// The coin target is computed from the stored total now, but CoinTotal itself is
-			// written only when CountUpCoin finishes, so leaving the scene mid-animation loses the
-			// coins while the stat and claim flag are already saved.
+			// The coin target is computed from the stored total now, and CountUpCoin saves it
+			// before its first frame, so a reward claimed during the animation adds to it and
+			// leaving the scene mid-animation keeps the coins.
 			coin = PlayerPrefs.GetInt("CoinTotal") + 250;
 
 			PlayerPrefs.SetInt("TotalCoinsStat", PlayerPrefs.GetInt("TotalCoinsStat") + 250);
@@ -225,6 +225,11 @@ public class Button_Collect : MonoBehaviour {
 	/// </summary>
 	IEnumerator CountUpCoin(int c) {
 		UILabel mainCoin = ChallengesManager.instance.coinLabel;
+		int startCoin = PlayerPrefs.GetInt("CoinTotal");
+		// The saved total and CoinManager are updated together so the in-memory count matches
+		// storage.
+		PlayerPrefs.SetInt("CoinTotal", c);
+		CoinManager.instance.coinTotal = c;
 
 		Vector3 startScale = visibleLabel.transform.localScale;
 		Vector3 endScale = Vector3.zero;
@@ -250,9 +255,9 @@ public class Button_Collect : MonoBehaviour {
 		while(sizeTime < 0.5f) {
 			float scale = sizeTime / 0.5f;
 
-			// Lerp starts from the stored CoinTotal, which is still the old value here because it
-			// is only saved below; e.g. 1200 to 1450 at scale 0.5 shows 1325.
-			int coinCounter = (int)Mathf.Lerp((float)PlayerPrefs.GetInt("CoinTotal"), (float)c, scale);
+			// Lerp starts from the CoinTotal stored before this reward; e.g. 1200 to 1450 at
+			// scale 0.5 shows 1325.
+			int coinCounter = (int)Mathf.Lerp((float)startCoin, (float)c, scale);
 			mainCoin.text = coinCounter.ToString();
 			
 			yield return null;
@@ -260,10 +265,6 @@ public class Button_Collect : MonoBehaviour {
 		}
 
 		mainCoin.text = c.ToString();
-		// The saved total and CoinManager are updated together so the in-memory count matches
-		// storage.
-		PlayerPrefs.SetInt("CoinTotal", c);
-		CoinManager.instance.coinTotal = c;
 		AudioSound.instance.audio.PlayOneShot(AudioSound.instance.coinsMenu);
 
 		// Restoring the original scale lets the label be reused if it is shown again.
@@ -273,11 +274,14 @@ public class Button_Collect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Same two-phase animation as CountUpCoin, with g as the final gem total; it does not update
+	/// Same two-phase animation as CountUpCoin, with g as the final gem total, saved at once with
 	/// CoinManager.gemCount.
 	/// </summary>
 	IEnumerator CountUpGem(int g) {
 		UILabel mainGem = ChallengesManager.instance.gemLabel;
+		int startGem = PlayerPrefs.GetInt("GemTotal");
+		PlayerPrefs.SetInt("GemTotal", g);
+		CoinManager.instance.gemCount = g;
 
 		Vector3 startScale = visibleLabel.transform.localScale;
 		Vector3 endScale = Vector3.zero;
@@ -301,7 +305,7 @@ public class Button_Collect : MonoBehaviour {
 		while(sizeTime < 0.5f) {
 			float scale = sizeTime / 0.5f;
 			
-			int gemCounter = (int)Mathf.Lerp((float)PlayerPrefs.GetInt("GemTotal"), (float)g, scale);
+			int gemCounter = (int)Mathf.Lerp((float)startGem, (float)g, scale);
 			mainGem.text = gemCounter.ToString();
 			
 			yield return null;
@@ -309,8 +313,6 @@ public class Button_Collect : MonoBehaviour {
 		}
 		
 		mainGem.text = g.ToString();
-		PlayerPrefs.SetInt("GemTotal", g);
-		CoinManager.instance.gemCount = g;
 		AudioSound.instance.audio.PlayOneShot(AudioSound.instance.coinsMenu);
 		
 		visibleLabel.transform.localScale = startScale;

@@ -172,10 +172,13 @@ public class MenuTests
 	[Fact]
 	public void AChallengeRewardIsPaidOnceAndTheArrowShowsWhileOneWaits()
 	{
-		Menu(1, 300, ("GemTotal", 5), ("TotalGames", 1000), ("ChallengeScore", 10000000));
+		Menu(1, 300, ("GemTotal", 5), ("TotalGames", 1000), ("TotalKills", 1000), ("ChallengeScore", 10000000));
 		Assert.True(ChallengesManager.instance.challengeArrow.activeSelf);
-		Play.Do("click Button_Challenges", "click Button_Legendary", "click Challenge1/Button_Collect", "click Challenge3/Button_Collect", "wait 1.5");
-		Assert.Equal((550, 10, 10), (PlayerPrefs.GetInt("CoinTotal"), PlayerPrefs.GetInt("GemTotal"), CoinManager.instance.gemCount));
+		// Two coin rewards claimed within one count-up both count, and each is saved before its count-up ends.
+		Play.Do("click Button_Challenges", "click Button_Legendary", "click Challenge1/Button_Collect", "click Challenge2/Button_Collect", "click Challenge3/Button_Collect");
+		Assert.Equal((800, 10, 10), (PlayerPrefs.GetInt("CoinTotal"), PlayerPrefs.GetInt("GemTotal"), CoinManager.instance.gemCount));
+		Play.Do("wait 1.5");
+		Assert.Equal(("800", 800), (ChallengesManager.instance.coinLabel.text, CoinManager.instance.coinTotal));
 		Assert.Equal("Claimed", ChallengesManager.instance.rewardButtons[2].transform.GetChild(1).GetComponent<UILabel>().text);
 		Assert.Contains("can't be clicked", Play.Do("click Challenge1/Button_Collect"));
 		Play.Do("click Button_BackChallenges");
