@@ -99,14 +99,14 @@ public class Nimus_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Toggles the ignore flag for layers 10 and 12, so each Start flips it; two instances starting
-	/// cancel each other out.
+	/// Switches collisions between layers 10 and 12 off; they stay off whichever instance starts
+	/// first, so any number of instances leave them ignored.
 	/// </summary>
 	void SwitchLayerCollisions()
 	{
 		if(Physics.GetIgnoreLayerCollision(10, 12))
 		{
-			Physics.IgnoreLayerCollision(10, 12, false);
+			Physics.IgnoreLayerCollision(10, 12, true);
 		}
 		else
 		{
@@ -286,11 +286,8 @@ public class Nimus_Controller : MonoBehaviour
 					}
 				}
 				
-				// apply gravity
-				moveDirection += gravity;
-				
-				// apply moveDirection
-				controller.Move(moveDirection*Time.deltaTime);
+				// apply moveDirection and gravity, whose velocity builds up on its own
+				controller.Move((moveDirection + gravity)*Time.deltaTime);
 			}
 			// enter game
 			else if(state == "Intro")
@@ -329,11 +326,8 @@ public class Nimus_Controller : MonoBehaviour
 					}
 				}
 				
-				// apply gravity
-				moveDirection += gravity;
-				
-				// apply moveDirection
-				controller.Move(moveDirection*Time.deltaTime);
+				// apply moveDirection and gravity, whose velocity builds up on its own
+				controller.Move((moveDirection + gravity)*Time.deltaTime);
 			}
 			
 			// while nodes remain on the current piece

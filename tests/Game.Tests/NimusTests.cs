@@ -73,9 +73,14 @@ public class NimusTests
 		Until(() => second.state == "Running");
 		Assert.Equal("Castle_End", second.current_piece.name);
 		Assert.Contains("thiefButARat", Sounds);
+		// Every Nimus has started, and enemies and Nimus still pass through each other.
+		Assert.True(Physics.GetIgnoreLayerCollision(10, 12));
 		Play.Do("wait 0.5");
 		Assert.InRange(Vector3.Distance(second.transform.position, Hero.transform.position), 30, 35);
-		Until(() => second.isCheering);
+		float ground = second.transform.position.y, top = ground;
+		Until(() => { top = Math.Max(top, second.transform.position.y); return second.isCheering; });
+		// His jump, at a speed of 1 against gravity, climbs 1 / (2 * 9.81).
+		Assert.InRange(top - ground, 0.03f, 0.07f);
 		Until(() => !second.gameObject.activeSelf, 7);
 		Assert.Equal(2, Sounds.Count(s => s == "frontFlip"));
 		Assert.Same(Named("Castle_End").transform, second.transform.parent);
