@@ -7,8 +7,7 @@ public class ParticleFXToggle : MonoBehaviour {
 		if(GameManager.instance != null)
 		{
 			// With effects off, only children named in particleFXGO stay active. Each child is
-			// checked against every name in turn, so with several names the last comparison
-			// decides.
+			// checked against the names in turn until one matches.
 			if(!GameManager.instance.particleFX)	
 			{
 				Transform[] particles = GetComponentsInChildren<Transform>();
@@ -25,6 +24,7 @@ public class ParticleFXToggle : MonoBehaviour {
 						else
 						{
 							pFX.gameObject.SetActive(true);
+							break;
 						}
 					}
 				}

@@ -156,10 +156,11 @@ public class RunTests
 		Play.Do(["click Button_Menu", .. effects, "click Button_Home", "click Button_Play", "wait 4.6"]);
 		PiecePrefab piece = Next(TriggerState.none);
 		Func<string, GameObject> child = name => Array.Find(piece.GetComponentsInChildren<Transform>(true), t => t.name == name).gameObject;
-		Assert.Equal((false, false), (child("Waterfall").activeSelf, child("flame").activeSelf));
+		// Every object that the game names stays, the rest go.
+		Assert.Equal((true, true, true, false), (child("Waterfall").activeSelf, child("flame").activeSelf, child("LightFX").activeSelf, child("Sparks").activeSelf));
 		Play.Do(["key escape", "click Button_MenuPause", "click Button_YesMenu", .. effects, "click Button_PlayGameFromMenu", "wait 4.6"]);
 		while (Next(TriggerState.none) != piece) { }
-		Assert.Equal((true, true), (child("Waterfall").activeInHierarchy, child("flame").activeInHierarchy));
+		Assert.Equal((true, true), (child("Waterfall").activeInHierarchy, child("Sparks").activeInHierarchy));
 	}
 
 	[Fact]
