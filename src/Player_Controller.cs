@@ -1697,6 +1697,9 @@ public class Player_Controller : MonoBehaviour
 
 							AudioSound.instance.audio.PlayOneShot(AudioSound.instance.weaponSwoosh);
 
+							character_controller.height = 2;
+							character_controller.center = new Vector3(0, 1, 0);
+
 							sub_state = "Attack";
 						}
 					}

@@ -118,6 +118,14 @@ public class RunTests
 	}
 
 	[Fact]
+	public void ATapInASlideAttacksStandingUp()
+	{
+		Run();
+		Play.Do("swipe down", "wait 0.1", "tap", "wait 0.1");
+		Assert.Equal(("Attack", 2f, 1f), (Hero.sub_state, Hero.character_controller.height, Hero.character_controller.center.y));
+	}
+
+	[Fact]
 	public void TheFirstJumpTriggerOfACaveForbidsJumpsAndTheSecondAllowsThemAgain()
 	{
 		Run();
