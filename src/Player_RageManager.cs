@@ -15,7 +15,6 @@ public class Player_RageManager : MonoBehaviour {
 	
 	public Transform orbEndPos;
 	private Vector3 orbStartSize;
-	private Vector3 orbStartPos;
 	
 	void Awake () {
 		instance = this;
@@ -27,7 +26,7 @@ public class Player_RageManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// As a coroutine, several pickups can animate at once, but all write the shared orbStartPos.
+	/// As a coroutine, several pickups can animate at once, each from its own start position.
 	/// </summary>
 	IEnumerator OnTriggerEnter (Collider collider) {
 		if (collider.tag == "Rage") {
@@ -47,7 +46,7 @@ public class Player_RageManager : MonoBehaviour {
 			
 			RageManager.instance.AddRage();
 			collider.transform.GetChild(0).animation.Stop();
-			orbStartPos = collider.transform.GetChild(0).position;
+			Vector3 orbStartPos = collider.transform.GetChild(0).position;
 			AudioSound.instance.audio.PlayOneShot(AudioSound.instance.powerCollect);
 			
 			float elapsedTime = 0;

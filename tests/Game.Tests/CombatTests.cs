@@ -89,6 +89,19 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void TwoOrbsPickedUpTogetherEachGoBackToTheirOwnPlace()
+	{
+		Run();
+		GameObject[] orbs = GameObject.FindGameObjectsWithTag("Rage");
+		Ahead(orbs[0], 4);
+		Ahead(orbs[1], 6);
+		Vector3[] start = { orbs[0].transform.GetChild(0).position, orbs[1].transform.GetChild(0).position };
+		Play.Do("wait 1");
+		Assert.Equal(0.01f, RageManager.instance.rageSlider.sliderValue, 4);
+		for (int i = 0; i < 2; i++) Assert.Equal(0f, Vector3.Distance(start[i], orbs[i].transform.GetChild(0).position), 3);
+	}
+
+	[Fact]
 	public void AGemIsSavedAtOnceAnOrbFillsTheMeterAndTheChestPaysATreasure()
 	{
 		Run();
