@@ -74,9 +74,15 @@ public class BombExplode: MonoBehaviour
 	{
 		yield return new WaitForSeconds(time);
 		
-		// Skipped when already deactivated by an explosion.
+		// Skipped when already deactivated by an explosion; else puts the bomb back as the
+		// explosion does.
 		if (gameObject.activeSelf)
 		{
+			transform.parent=parent;
+			transform.localPosition=spawnPos;
+			bombTrigger.localScale=Vector3.zero;
+			rigidbody.useGravity=false;
+			
 			gameObject.SetActive(false);
 		}
 	}

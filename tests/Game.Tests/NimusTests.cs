@@ -123,6 +123,20 @@ public class NimusTests
 	}
 
 	[Fact]
+	public void ABombThatHitsNothingIsPutBackOnNimusAfterTwoSeconds()
+	{
+		Run();
+		EndLevel(4);
+		Until(() => Battle.bombTossCount == 1, 40);
+		GameObject bomb = Array.Find(Battle.bombs, b => b.activeSelf);
+		bomb.transform.position += Vector3.up * 1000;
+		Play.Do("wait 1.9");
+		Assert.Null(bomb.transform.parent);
+		Until(() => !bomb.activeSelf, 0.2f);
+		Assert.Equal((Battle.nimus.transform, new Vector3(0, 2, 0), false), (bomb.transform.parent, bomb.transform.localPosition, bomb.rigidbody.useGravity));
+	}
+
+	[Fact]
 	public void ARevivalOnLevel5PutsNimusAheadOnTheNextPieceAndRestartsTheBombs()
 	{
 		Run(("GemTotal", 5));
