@@ -11,6 +11,7 @@ public class Camera_FollowPlayer: MonoBehaviour
 	private Transform _transform;
 	public Transform bossPosition;
 	private float _velocity;
+	private float _velocityY;
 	public float yVelocity;
 	public float distance=20.0f;
 	public float height=1.0f;
@@ -50,9 +51,8 @@ public class Camera_FollowPlayer: MonoBehaviour
 				Vector3 euler_a=rotate.eulerAngles;
 				Vector3 euler_b=_transform.rotation.eulerAngles;
 				
-				// Both angles share one velocity reference, so each SmoothDampAngle call disturbs
-				// the other's state.
-				_transform.rotation=Quaternion.Euler(Mathf.SmoothDampAngle(euler_b.x, euler_a.x, ref _velocity, 0.1f, 100.0f), Mathf.SmoothDampAngle(euler_b.y, euler_a.y, ref _velocity, 0.01f, 1000.0f), euler_b.z);
+				// Each angle keeps its own velocity between frames.
+				_transform.rotation=Quaternion.Euler(Mathf.SmoothDampAngle(euler_b.x, euler_a.x, ref _velocity, 0.1f, 100.0f), Mathf.SmoothDampAngle(euler_b.y, euler_a.y, ref _velocityY, 0.01f, 1000.0f), euler_b.z);
 			}
 			
 			else

@@ -103,7 +103,9 @@ public class FirstLaunchTests
 	public void TutorialShowsEachStepWaitsOnItsHintsAndSavesAtStepNine()
 	{
 		Returning();
-		Play.Do("click Button_Play");
+		Play.Do("click Button_Play", "wait 5");
+		// On level 0 the camera following the hero has levelled out within half a second.
+		Assert.InRange(Camera_FollowPlayer.instance.transform.eulerAngles.x, 0, 0.01f);
 		for (int step = 1; step <= 4; step++) Assert.Equal(step, Until(step - 1));
 		// The enemy hint and step 5 hold the game until clicked; Button_AttackTutorial asks for the tap that kills the goblin.
 		Assert.Equal(4, Until(7));
