@@ -3,10 +3,12 @@ using UnityEngine;
 public class ButtonLabelSize : MonoBehaviour {
 
 	Vector3 normalPos;
+	Vector3 normalScale;
 
 	void Awake () {
 
 		normalPos = transform.localPosition;
+		normalScale = transform.localScale;
 
 	}
 	
@@ -16,11 +18,13 @@ public class ButtonLabelSize : MonoBehaviour {
 		    || Localization.instance.currentLanguage == "Japanese") {
 			
 			transform.localPosition = new Vector3(0f, normalPos.y, normalPos.z);
+			transform.localScale = normalScale;
 
 		}
 		else if (Localization.instance.currentLanguage == "English") {
 			
 			transform.localPosition = normalPos;
+			transform.localScale = normalScale;
 			
 		}
 		else if (Localization.instance.currentLanguage == "Spanish" || Localization.instance.currentLanguage == "Mexico" || Localization.instance.currentLanguage == "French" || Localization.instance.currentLanguage == "German" || Localization.instance.currentLanguage == "Italian") {
@@ -63,6 +67,7 @@ public class ButtonLabelSize : MonoBehaviour {
 			else {
 				
 				transform.localPosition = normalPos;
+				transform.localScale = normalScale;
 				
 			}
 

@@ -115,11 +115,11 @@ public class Button_SubMenu : MonoBehaviour {
 				//Armor UI
 				case "Button_Armor":
 				UIManager.instance.EnableArmorUI();
-				// Closes any open upgrade confirmation from an earlier visit. Armor upgrade 10 is
-				// made clickable again at full colour.
+				// Closes any open upgrade confirmation from an earlier visit. The buy button, armor
+				// upgrade 9, is made clickable again at full colour.
 				UIManager.instance.armorUpgrades[0].SetActive(false);
-				UIManager.instance.armorUpgrades[10].collider.enabled = true;
-				UIManager.instance.armorUpgrades[10].transform.GetChild(0).GetComponent<UISprite>().color = Color.white;
+				UIManager.instance.armorUpgrades[9].collider.enabled = true;
+				UIManager.instance.armorUpgrades[9].transform.GetChild(0).GetComponent<UISprite>().color = Color.white;
 					// Shows only the icon for the stored current armor. Sting uses icons 0 to 2
 					// and Lioness uses icons 3 to 5. The armorCount fields mirror that choice, and
 					// the upgrade buttons read them later.

@@ -168,6 +168,7 @@ public class CoinManager : MonoBehaviour { // This script controls all of the co
 	public IEnumerator AddTreasure(){
 		
 		if ( GameManager.instance.tutorial ){
+			Player_Particles.instance.EnableCoins();
 			coinCount += 50;
 			coinTotal += 50;
 			

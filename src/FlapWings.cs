@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FlapWings : MonoBehaviour {
 
-	private void OnEnable () {
+	private void Start () {
 		// Only the intro dragon gets wing sounds.
 		if(transform.parent.name == "DragonIntro"){
 			WingFlap();
@@ -13,7 +13,7 @@ public class FlapWings : MonoBehaviour {
 		AnimationEvent evt = new AnimationEvent();
 		evt.functionName = "WingSound";
 		evt.time = 0f;
-		// The event is added again on each enable, so the same clip can collect repeated events.
+		// The event is added once, when the dragon first starts, so the clip holds one event.
 		animation["Fly"].clip.AddEvent(evt);
 	}
 

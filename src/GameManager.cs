@@ -593,9 +593,9 @@ public class GameManager : MonoBehaviour {
 		
 		{
 			float t = 0f;
-			// Runs until t reaches 3.1, so the t >= 3 branch runs at least once and closes the
+			// Runs until t reaches 3.1 and the t >= 3 branch has run at least once and closed the
 			// countdown UI. The three texts show for one second each.
-			while(t < 3.1f){
+			while(t < 3.1f || UIManager.instance.revive){
 				if(t < 1f){
 					UIManager.instance.countDownNumber.text = Localization.instance.Get("pause10");
 				}

@@ -22,8 +22,8 @@ public class Nimus_Animation : MonoBehaviour
 	void Update()
 	{
 		// running
-		if(nimusController.state == "Running" && !nimusController.isJumping && !NimusBattleManager.instance.isBombing && !nimusController.nimusHit ||
-			nimusController.state == "Intro" && !nimusController.isJumping ||
+		if(nimusController.state == "Running" && !nimusController.isJumping && !nimusController.isCheering && !NimusBattleManager.instance.isBombing && !nimusController.nimusHit ||
+			nimusController.state == "Intro" && !nimusController.isJumping && !nimusController.isCheering ||
 			nimusController.state == "Hub")
 		{
 			animation.CrossFade("NimusRun");

@@ -88,9 +88,10 @@ public class RageManager : MonoBehaviour {
 				foreach (Touch touch in Input.touches) {
 					if (touch.tapCount >= 2) {
 						StartCoroutine ("ActivateAbility");
-						// Cleared inside the loop, but two touches with tapCount >= 2 in the same
-						// frame would each start the coroutine before the loop ends.
+						// Cleared and the loop left, so two touches with tapCount >= 2 in the same
+						// frame start the coroutine once.
 						canDoubleTap = false;
+						break;
 					}
 				}
 			}
