@@ -99,8 +99,8 @@ public class Nimus_Controller : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Switches collisions between layers 10 and 12 off; they stay off whichever instance starts
-	/// first, so any number of instances leave them ignored.
+	/// Switches collisions between layers 10 and 12 off; an instance that finds them off leaves
+	/// them off, so any number of instances keep them ignored.
 	/// </summary>
 	void SwitchLayerCollisions()
 	{
