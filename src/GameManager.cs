@@ -840,8 +840,7 @@ public class GameManager : MonoBehaviour {
 		Player_Controller.instance.canSlide = true;
 		Player_Controller.instance.EnableTap();
 		Player_Controller.instance.jumpAttack = false;
-		// The meaning of caveTrigger 2 is not clear from this code. It is set whenever a reset
-		// happens from pause.
+		// caveTrigger 2 is set whenever a reset happens from pause.
 		Player_Controller.instance.caveTrigger = 2;
 		Player_Life.instance.deathCount = 0;
 		Player_Life.instance.ResetLife();

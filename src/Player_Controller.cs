@@ -33,7 +33,7 @@ public class Player_Controller : MonoBehaviour
 	public CharacterController character_controller;
 	private Transform _transform;
 	/// <summary>
-	/// Never read or written in the shown code.
+	/// Never read or written.
 	/// </summary>
 	private float _velocity;
 
