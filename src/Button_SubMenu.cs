@@ -127,8 +127,7 @@ public class Button_SubMenu : MonoBehaviour {
 					{
 						if(PlayerPrefs.HasKey("CurrentArmor_Sting"))
 						{
-							int armorInt = PlayerPrefs.GetInt("CurrentArmor_Sting");
-							switch(armorInt)
+							switch(PlayerPrefs.GetInt("CurrentArmor_Sting"))
 							{
 								case 0:
 								// The loop compares object references: every icon except the
@@ -192,8 +191,7 @@ public class Button_SubMenu : MonoBehaviour {
 						{
 							// A stored value outside 0 to 2 matches no case, so icons and
 							// armorCountLioness stay as they were.
-							int armorInt1 = PlayerPrefs.GetInt("CurrentArmor_Lioness");
-							switch(armorInt1)
+							switch(PlayerPrefs.GetInt("CurrentArmor_Lioness"))
 							{
 								case 0:
 								foreach(GameObject armorIcon in UIManager.instance.iconArmor)
@@ -287,8 +285,7 @@ public class Button_SubMenu : MonoBehaviour {
 						// per weapon level, e.g. weapon 4 shows 3 and 2.
 						if(PlayerPrefs.HasKey("CurrentWeapon_Sting"))
 						{
-							int weaponInt1 = PlayerPrefs.GetInt("CurrentWeapon_Sting");
-							switch(weaponInt1)
+							switch(PlayerPrefs.GetInt("CurrentWeapon_Sting"))
 							{	
 									case 0:
 									// Keeps only weapon 0 visible, and weaponCount records the
@@ -413,8 +410,7 @@ public class Button_SubMenu : MonoBehaviour {
 						// 7+2n. Level 2, for example, shows 10 and 11.
 						if(PlayerPrefs.HasKey("CurrentWeapon_Lioness"))
 						{
-							int weaponInt1 = PlayerPrefs.GetInt("CurrentWeapon_Lioness");
-							switch(weaponInt1)
+							switch(PlayerPrefs.GetInt("CurrentWeapon_Lioness"))
 							{	
 									case 0:
 									foreach(GameObject weaponIcon in UIManager.instance.weapons)
@@ -1032,8 +1028,7 @@ public class Button_SubMenu : MonoBehaviour {
 					}		
 					// The coin total is read once and shown as "have/cost". For example, 300 coins
 					// against a 250 cost reads "300/250" in green.
-					int intCoint = PlayerPrefs.GetInt("CoinTotal");
-					string totalCoin = intCoint.ToString();
+					string totalCoin = PlayerPrefs.GetInt("CoinTotal").ToString();
 					if(GameManager.instance.activePlayer == "Sting")
 					{
 						// Each armor has three levels stored as 0, 1 and 2, with costs of 250 and
