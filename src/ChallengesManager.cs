@@ -488,8 +488,7 @@ public class ChallengesManager : MonoBehaviour
 				// The int is converted to float before dividing. Integer division would floor
 				// every partial value to 0. Example: 2,500,000 / 10,000,000 = 0.25.
 				float score = PlayerPrefs.GetInt("ChallengeScore");
-				float progressValue = score/10000000;
-				progressBar[0].sliderValue = progressValue;
+				progressBar[0].sliderValue = score/10000000;
 			}
 			else
 			{
@@ -534,10 +533,9 @@ public class ChallengesManager : MonoBehaviour
 			
 			if (PlayerPrefs.HasKey("TotalKills"))
 			{
-				float score = PlayerPrefs.GetInt("TotalKills");
+				float kills = PlayerPrefs.GetInt("TotalKills");
 				// Example: 250 kills / 1,000 = 0.25 of the bar.
-				float progressValue = score/1000;
-				progressBar[1].sliderValue = progressValue;
+				progressBar[1].sliderValue = kills/1000;
 			}
 			else
 			{
@@ -581,10 +579,9 @@ public class ChallengesManager : MonoBehaviour
 			
 			if (PlayerPrefs.HasKey("TotalGames"))
 			{
-				float score = PlayerPrefs.GetInt("TotalGames");
+				float games = PlayerPrefs.GetInt("TotalGames");
 				// Example: 40 games / 1,000 = 0.04 of the bar.
-				float progressValue = score/1000;
-				progressBar[2].sliderValue = progressValue;
+				progressBar[2].sliderValue = games/1000;
 			}
 			else
 			{
@@ -960,10 +957,9 @@ public class ChallengesManager : MonoBehaviour
 			
 			if (PlayerPrefs.HasKey("TotalKills"))
 			{
-				float score = PlayerPrefs.GetInt("TotalKills");
+				float kills = PlayerPrefs.GetInt("TotalKills");
 				// Example: 2,500 kills / 10,000 = 0.25 of the bar.
-				float progressValue = score/10000;
-				progressBar[8].sliderValue = progressValue;
+				progressBar[8].sliderValue = kills/10000;
 			}
 			else
 			{
@@ -1010,8 +1006,7 @@ public class ChallengesManager : MonoBehaviour
 				float score = PlayerPrefs.GetInt("ChallengeScore");
 				// Example: 10,000,000 points / 100,000,000 = 0.1 of the bar. The same score
 				// completes Challenge 1 but shows only a tenth here.
-				float progressValue = score/100000000;
-				progressBar[9].sliderValue = progressValue;
+				progressBar[9].sliderValue = score/100000000;
 			}
 			else
 			{
