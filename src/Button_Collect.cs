@@ -257,7 +257,7 @@ public class Button_Collect : MonoBehaviour {
 
 			// Lerp starts from the CoinTotal stored before this reward; e.g. 1200 to 1450 at
 			// scale 0.5 shows 1325.
-			int coinCounter = (int)Mathf.Lerp((float)startCoin, (float)c, scale);
+			int coinCounter = (int)Mathf.Lerp(startCoin, c, scale);
 			mainCoin.text = coinCounter.ToString();
 			
 			yield return null;
@@ -305,7 +305,7 @@ public class Button_Collect : MonoBehaviour {
 		while(sizeTime < 0.5f) {
 			float scale = sizeTime / 0.5f;
 			
-			int gemCounter = (int)Mathf.Lerp((float)startGem, (float)g, scale);
+			int gemCounter = (int)Mathf.Lerp(startGem, g, scale);
 			mainGem.text = gemCounter.ToString();
 			
 			yield return null;
