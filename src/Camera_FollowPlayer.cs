@@ -48,11 +48,11 @@ public class Camera_FollowPlayer: MonoBehaviour
 				// Looking at a point level with the camera keeps the target pitch at zero, so only
 				// yaw really changes.
 				Quaternion rotate=Quaternion.LookRotation(new Vector3(target.position.x, _transform.position.y, target.position.z) - _transform.position);
-				Vector3 euler_a=rotate.eulerAngles;
-				Vector3 euler_b=_transform.rotation.eulerAngles;
+				Vector3 targetEuler=rotate.eulerAngles;
+				Vector3 currentEuler=_transform.rotation.eulerAngles;
 				
 				// Each angle keeps its own velocity between frames.
-				_transform.rotation=Quaternion.Euler(Mathf.SmoothDampAngle(euler_b.x, euler_a.x, ref _velocity, 0.1f, 100.0f), Mathf.SmoothDampAngle(euler_b.y, euler_a.y, ref _velocityY, 0.01f, 1000.0f), euler_b.z);
+				_transform.rotation=Quaternion.Euler(Mathf.SmoothDampAngle(currentEuler.x, targetEuler.x, ref _velocity, 0.1f, 100.0f), Mathf.SmoothDampAngle(currentEuler.y, targetEuler.y, ref _velocityY, 0.01f, 1000.0f), currentEuler.z);
 			}
 			
 			else

@@ -49,7 +49,7 @@ public class NimusBattleManager : MonoBehaviour {
 		// index.
 		int	randomBomb	=	Mathf.RoundToInt (Random.Range (0, bombs.Length));
 		
-		int n 			=	randomBomb;
+		int startBomb	=	randomBomb;
 		
 		bool foundSpot	=	false;
 		
@@ -63,7 +63,7 @@ public class NimusBattleManager : MonoBehaviour {
 			else
 				randomBomb = 0;
 			
-			if (randomBomb == n)
+			if (randomBomb == startBomb)
 				break;
 			
 			if (bombs[randomBomb].activeSelf)

@@ -1932,8 +1932,8 @@ public class UIManager : MonoBehaviour
 		if(PlayerPrefs.HasKey("Experience_" + GameManager.instance.activePlayer))
 		{
 			statLabels[7].GetComponent<UISlider>().sliderValue = PlayerPrefs.GetFloat("Experience_" + GameManager.instance.activePlayer);
-			int xpTwo = Mathf.RoundToInt(PlayerPrefs.GetFloat("Experience_" + GameManager.instance.activePlayer)*100);
-			statLabels[8].GetComponent<UILabel>().text = xpTwo.ToString() + "%";
+			int xpPercent = Mathf.RoundToInt(PlayerPrefs.GetFloat("Experience_" + GameManager.instance.activePlayer)*100);
+			statLabels[8].GetComponent<UILabel>().text = xpPercent.ToString() + "%";
 		}
 		else
 		{
