@@ -166,7 +166,7 @@ public class DragonController : MonoBehaviour
 				velocity=rigidbody.velocity;
 				
 				// Within one unit of the waypoint counts as reached.
-				if( (dir).sqrMagnitude<1)
+				if( dir.sqrMagnitude<1)
 				{
 					currentPathPoint++;
 					

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class HubTrigger : MonoBehaviour {
-	private Transform _transform;
+	private Transform player;
 	public Camera[] cameras;
 	public Transform cameraWaypoint;
 	private float t;
@@ -13,8 +13,8 @@ public class HubTrigger : MonoBehaviour {
 	/// </summary>
 	void Awake () 
 	{
-		_transform = GameObject.FindWithTag("Player").transform;
-		camPos = (cameras[1]).transform.localPosition;
+		player = GameObject.FindWithTag("Player").transform;
+		camPos = cameras[1].transform.localPosition;
 	}
 	
 	/// <summary>
@@ -26,7 +26,7 @@ public class HubTrigger : MonoBehaviour {
 			cameras[1].enabled = false;
 			cameras[2].enabled = false;
 			t = 0f;
-			(cameras[1]).transform.localPosition = camPos;
+			cameras[1].transform.localPosition = camPos;
 		}
 	}
 	
@@ -72,10 +72,10 @@ public class HubTrigger : MonoBehaviour {
 	void LateUpdate () 
 	{
 		if(this.gameObject.name == "HubTrigger1" && Player_Controller.instance.state == "Hub") {
-			(cameras[1]).transform.LookAt(_transform);
+			cameras[1].transform.LookAt(player);
 			t += Time.deltaTime;
 			if(t < 5f) {
-				(cameras[1]).transform.position = Vector3.Lerp((cameras[1]).transform.position, cameraWaypoint.position, Time.deltaTime);
+				cameras[1].transform.position = Vector3.Lerp(cameras[1].transform.position, cameraWaypoint.position, Time.deltaTime);
 			}
 		}
 	}
