@@ -48,14 +48,6 @@ public class NimusTests
 		Pool.CurrentTime = 0;
 	}
 
-	static void Until(Func<bool> done, float seconds = 30)
-	{
-		for (float t = 0; !done(); t += Engine.FrameTime) {
-			Assert.True(t < seconds);
-			Play.Do("wait " + Engine.FrameTime);
-		}
-	}
-
 	static GameObject Named(string name) { return Engine.FindAll<Transform>(true).Find(t => t.name == name).gameObject; }
 
 	static Nimus_Controller Nimus(string name) { return Named(name).GetComponent<Nimus_Controller>(); }
@@ -67,10 +59,10 @@ public class NimusTests
 		Nimus_Controller first = Nimus("Nimus1"), second = Nimus("Nimus2");
 		Assert.Contains("nimus_CatchMe", Sounds);
 		Assert.InRange(first.transform.position.z - Hero.transform.position.z, 30, 80);
-		Until(() => !first.gameObject.activeSelf, 10);
+		Play.Until(() => !first.gameObject.activeSelf, 10);
 		Assert.Equal(-100f, first.transform.position.z);
 		EndLevel(2);
-		Until(() => second.state == "Running");
+		Play.Until(() => second.state == "Running");
 		Assert.Equal("Castle_End", second.current_piece.name);
 		Assert.Contains("thiefButARat", Sounds);
 		// Every Nimus has started, and enemies and Nimus still pass through each other.
@@ -78,10 +70,10 @@ public class NimusTests
 		Play.Do("wait 0.5");
 		Assert.InRange(Vector3.Distance(second.transform.position, Hero.transform.position), 30, 35);
 		float ground = second.transform.position.y, top = ground;
-		Until(() => { top = Math.Max(top, second.transform.position.y); return second.isCheering; });
+		Play.Until(() => { top = Math.Max(top, second.transform.position.y); return second.isCheering; });
 		// His jump, at a speed of 1 against gravity, climbs 1 / (2 * 9.81).
 		Assert.InRange(top - ground, 0.03f, 0.07f);
-		Until(() => !second.gameObject.activeSelf, 7);
+		Play.Until(() => !second.gameObject.activeSelf, 7);
 		Assert.Equal(2, Sounds.Count(s => s == "frontFlip"));
 		Assert.Same(Named("Castle_End").transform, second.transform.parent);
 	}
@@ -92,7 +84,7 @@ public class NimusTests
 		Run();
 		EndLevel(2);
 		Nimus_Controller second = Nimus("Nimus2");
-		Until(() => second.state == "Running");
+		Play.Until(() => second.state == "Running");
 		GameObject trigger = Named("NimusTrigger");
 		Assert.Null(second.transform.parent);
 		Play.Do("key escape", "click Button_Restart", "click Button_YesRestart");
@@ -106,16 +98,16 @@ public class NimusTests
 		Run();
 		EndLevel(4);
 		Nimus_Controller boss = Battle.nimus.GetComponent<Nimus_Controller>();
-		Until(() => Hero.state == "Hub");
+		Play.Until(() => Hero.state == "Hub");
 		Assert.Equal((false, true), (Camera_FollowPlayer.instance.GetComponent<Camera>().enabled, Named("HubCamera1").GetComponent<Camera>().enabled));
-		Until(() => boss.bossFight);
+		Play.Until(() => boss.bossFight);
 		Assert.Equal(("Running", 5), (Hero.state, Pool.RealLevel));
 		GameObject target = Named("Target");
-		Until(() => target.activeSelf, 40);
+		Play.Until(() => target.activeSelf, 40);
 		Assert.Equal(6, Battle.bombTossCount);
 		Play.Do("tap", "wait 2");
 		Assert.Equal((1, false), (Battle.hitCount, Physics.GetIgnoreLayerCollision(9, 14)));
-		Until(() => target.activeSelf, 50);
+		Play.Until(() => target.activeSelf, 50);
 		Assert.True(Battle.laserTimer >= 40);
 		Play.Do("tap", "wait 2.1");
 		Assert.Equal((2, 60f, true), (Battle.hitCount, Hero.running_speed, Physics.GetIgnoreLayerCollision(9, 14)));
@@ -127,12 +119,12 @@ public class NimusTests
 	{
 		Run();
 		EndLevel(4);
-		Until(() => Battle.bombTossCount == 1, 40);
+		Play.Until(() => Battle.bombTossCount == 1, 40);
 		GameObject bomb = Array.Find(Battle.bombs, b => b.activeSelf);
 		bomb.transform.position += Vector3.up * 1000;
 		Play.Do("wait 1.9");
 		Assert.Null(bomb.transform.parent);
-		Until(() => !bomb.activeSelf, 0.2f);
+		Play.Until(() => !bomb.activeSelf, 0.2f);
 		Assert.Equal((Battle.nimus.transform, new Vector3(0, 2, 0), false), (bomb.transform.parent, bomb.transform.localPosition, bomb.rigidbody.useGravity));
 	}
 
@@ -142,17 +134,17 @@ public class NimusTests
 		Run(("GemTotal", 5));
 		EndLevel(4);
 		Nimus_Controller boss = Battle.nimus.GetComponent<Nimus_Controller>();
-		Until(() => Battle.bombTossCount == 1, 40);
+		Play.Until(() => Battle.bombTossCount == 1, 40);
 		Hero.invincible = false;
 		Player_Life.instance.lifeCount = 1;
-		Until(() => Hero.state == "Dead");
+		Play.Until(() => Hero.state == "Dead");
 		Play.Do("wait 1.2", "click Button_GemRevive");
 		Assert.Equal((null, true), (boss.state, boss.isCheering));
 		Assert.Same(Hero.current_piece, boss.current_piece);
 		Assert.Equal(Hero.current_piece.nimusRevivePoint.position.z, boss.transform.position.z, 1);
 		Play.Do("wait 3.5");
 		Assert.Equal(("Running", 0), (boss.state, Battle.bombTossCount));
-		Until(() => Battle.bombTossCount == 1, 4);
+		Play.Until(() => Battle.bombTossCount == 1, 4);
 	}
 
 	[Fact]
@@ -160,10 +152,10 @@ public class NimusTests
 	{
 		Run();
 		EndLevel(5);
-		Until(() => Pool.RealLevel == 6);
+		Play.Until(() => Pool.RealLevel == 6);
 		Play.Do("wait 0.1");
 		Assert.Equal(Named("BossCamera").transform.position, Camera.main.transform.position);
-		Until(() => Named("UI_Cutscene").activeSelf, 20);
+		Play.Until(() => Named("UI_Cutscene").activeSelf, 20);
 		Assert.Equal((null, -1000f), (Hero.state, Hero.transform.position.y));
 		Play.Do("swipe down", "wait 12.6");
 		Assert.True(CutsceneManager.instance.swipes[1].gameObject.activeInHierarchy);
@@ -180,18 +172,18 @@ public class NimusTests
 	{
 		Run();
 		EndLevel(6);
-		Until(() => GameManager.instance.nightmareMode, 10);
+		Play.Until(() => GameManager.instance.nightmareMode, 10);
 		Assert.Equal((true, 1), (Pool.Levels[4].lastlevel, Pool.CurrentLevel));
-		Until(() => RenderSettings.fogColor.Equals(Pool.Levels[1].nightmareFog));
+		Play.Until(() => RenderSettings.fogColor.Equals(Pool.Levels[1].nightmareFog));
 		Assert.Equal(Hero.running_speed_cap, Hero.running_speed);
 		EndLevel(2);
-		Until(() => Hero.current_piece.name == "Castle_End");
+		Play.Until(() => Hero.current_piece.name == "Castle_End");
 		Play.Do("wait 0.5");
 		Assert.False(Nimus("Nimus2").gameObject.activeInHierarchy);
 		Assert.Contains("nightmare", Sounds);
 		Assert.DoesNotContain("thiefButARat", Sounds);
 		EndLevel(4);
-		Until(() => Pool.CurrentLevel != 4);
+		Play.Until(() => Pool.CurrentLevel != 4);
 		Assert.Equal(1, Pool.CurrentLevel);
 		Play.Do("key escape", "click Button_Restart", "click Button_YesRestart");
 		Assert.Equal((false, false), (GameManager.instance.nightmareMode, Pool.Levels[4].lastlevel));

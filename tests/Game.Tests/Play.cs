@@ -33,6 +33,15 @@ static class Play
 		return output.ToString();
 	}
 
+	/// <summary>Runs the frame loop a frame at a time until done, failing once the seconds have passed.</summary>
+	public static void Until(Func<bool> done, float seconds = 30)
+	{
+		for (float t = 0; !done(); t += Engine.FrameTime) {
+			Assert.True(t < seconds);
+			Do("wait " + Engine.FrameTime);
+		}
+	}
+
 	/// <summary>The line of `show` that names the open panels.</summary>
 	public static string Panels() { return Array.Find(Host.Show().Split('\n'), l => l.StartsWith("panels: ")); }
 

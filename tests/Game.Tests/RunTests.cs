@@ -343,10 +343,6 @@ public class RunTests
 		return (d.x * f.x + d.z * f.z, d.x * f.z - d.z * f.x);
 	}
 
-	static void Until(Func<bool> done)
-	{
-		for (int i = 0; i < 600 && !done(); i++) Play.Do("wait 0.01");
-		Assert.True(done());
-	}
+	static void Until(Func<bool> done) { Play.Until(done, 10); }
 
 }
