@@ -17,10 +17,7 @@ public class FirstLaunchTests
 	/// <summary>Runs frames until tutorial panel n opens and returns the step count then.</summary>
 	static int Until(int n)
 	{
-		for (int i = 0; !Open("Panel_Tutorial" + n); i++) {
-			Assert.True(i < 2400, "Panel_Tutorial" + n + " never opened");
-			Play.Do("wait 0.0167");
-		}
+		Play.Until(() => Open("Panel_Tutorial" + n), 40);
 		return UIManager.instance.tutorialCount;
 	}
 
