@@ -230,6 +230,7 @@ public class Button_Collect : MonoBehaviour {
 		// storage.
 		PlayerPrefs.SetInt("CoinTotal", c);
 		CoinManager.instance.coinTotal = c;
+		StatsManager.instance.totalCoins += c - startCoin;
 
 		Vector3 startScale = visibleLabel.transform.localScale;
 		Vector3 endScale = Vector3.zero;

@@ -172,7 +172,7 @@ public class MenuTests
 	[Fact]
 	public void AChallengeRewardIsPaidOnceAndTheArrowShowsWhileOneWaits()
 	{
-		Menu(1, 300, ("GemTotal", 5), ("TotalGames", 1000), ("TotalKills", 1000), ("ChallengeScore", 10000000));
+		Menu(1, 300, ("GemTotal", 5), ("TotalGames", 1000), ("TotalKills", 1000), ("ChallengeScore", 10000000), ("Tutorial", 1));
 		Assert.True(ChallengesManager.instance.challengeArrow.activeSelf);
 		// Two coin rewards claimed within one count-up both count, and each is saved before its count-up ends.
 		Play.Do("click Button_Challenges", "click Button_Legendary", "click Challenge1/Button_Collect", "click Challenge2/Button_Collect", "click Challenge3/Button_Collect");
@@ -183,5 +183,8 @@ public class MenuTests
 		Assert.Contains("can't be clicked", Play.Do("click Challenge1/Button_Collect"));
 		Play.Do("click Button_BackChallenges");
 		Assert.False(ChallengesManager.instance.challengeArrow.activeSelf);
+		// The coin rewards count in Total Coins, which a run's end adds its coins to and saves.
+		Play.Do("click Button_Home", "click Button_Play", "wait 25");
+		Assert.Equal(("UI_GameOver, Panel_Results", 500 + CoinManager.instance.coinCount), (Panels(), PlayerPrefs.GetInt("TotalCoinsStat")));
 	}
 }
